@@ -1,0 +1,152 @@
+using Algorithm;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Algorithm.Tests
+{
+    public class AxialAndMaterialTests
+    {
+        [Fact]
+        public void AxialCompressionCapacity_CapsFyAt400()
+        {
+            var c = new AxialCompressionMemberCapacity
+            {
+                concrete = new Concrete(ConcreteType.C35),
+                steelBar = new SteelBar(SteelBarType.HRB500),
+                a = 400, b = 400, l0 = 6, As = 3927,
+            };
+            c.calculation();
+            // l0/b = 15 → ψ = (0.92 + 0.87)/2 = 0.895; 0.9·0.895·(16.7·160000 + 400·3927)/1000
+            Assert.Equal(0.895, c.stabilityCoef, 3);
+            Assert.True(c.isSteelExceed);
+            Assert.Equal(3417.58, c.Ncu, 2);
+            Assert.Contains("取fy'=400Mpa", c.resultOutput());
+        }
+
+        [Fact]
+        public void AxialCompressionCapacity_DeductsSteelAbove3PercentAndDividesByGammaO()
+        {
+            MathTools.SafetyFactor = 1.1;
+            try
+            {
+                var c = new AxialCompressionMemberCapacity { a = 300, b = 300, l0 = 2.4, As = 3000 };
+                c.calculation();
+                // As/A = 3.33 % > 3 %; l0/b = 8 → ψ = 1; 0.9·(14.3·(90000−3000) + 360·3000)/1000/1.1
+                Assert.True(c.ispMeet);
+                Assert.Equal(1901.54, c.Ncu, 2);
+                Assert.Contains("=0.9ψ(fc(A-As')+fy'As')/γo", c.resultOutput());
+            }
+            finally { MathTools.SafetyFactor = 1; }
+        }
+
+        [Fact]
+        public void AxialCompressionDesign_SolvesAs()
+        {
+            var d = new AxialCompressionMemberDesign { a = 400, b = 400, l0 = 6, Ncu = 3000 };
+            d.calculation();
+            // (3000000/(0.9·0.895) − 14.3·160000)/360
+            Assert.Equal(3989.99, d.As, 2);
+            Assert.True(d.ispMeet);
+        }
+
+        [Fact]
+        public void AxialCompressionDesign_RatioAbove3PercentAndMinimumFloor()
+        {
+            var big = new AxialCompressionMemberDesign { a = 300, b = 300, l0 = 2.4, Ncu = 2200 };
+            big.calculation();
+            // (2200000/0.9 − 14.3·90000)/360 = 3215.12 > 3 % of 90000; (2200000 − 0.9·90000·14.3)/0.9/(360 − 14.3)
+            Assert.True(big.ispExceed);
+            Assert.Equal(3348.12, big.As, 2);
+
+            var small = new AxialCompressionMemberDesign { a = 400, b = 400, l0 = 2.4, Ncu = 1000 };
+            small.calculation();
+            // concrete alone carries the load: As = 0.55 % · 160000
+            Assert.False(small.ispMeet);
+            Assert.Equal(880, small.As, 2);
+        }
+
+        [Fact]
+        public void AxialTensionCapacity_TakesTheLargerOfCrackingAndYield()
+        {
+            var c = new AxialTensionMemberCapacity
+            {
+                A = 0.09, As = 452,
+                concrete = new Concrete(ConcreteType.C40),
+                steelBar = new SteelBar(SteelBarType.HPB300),
+            };
+            c.calculation();
+            // Ntcr = (32500·90000 + 210000·452)·1.71/32500/1000 = 158.89 > Ntu = 270·452/1000 = 122.04
+            Assert.Equal(158.89, c.Nt, 2);
+            Assert.Equal(122.04, c.Ntu, 2);
+        }
+
+        [Fact]
+        public void AxialTensionDesign_MinimumRatioAndYield()
+        {
+            var d = new AxialTensionMemberDesign { A = 0.16, Nt = 50 };
+            d.calculation();
+            // 50000/360 = 138.89 < 0.2 % · 160000 = 320
+            Assert.False(d.isPMeet);
+            Assert.Equal(320.00, d.As, 2);
+
+            var e = new AxialTensionMemberDesign { A = 0.16, Nt = 500 };
+            e.calculation();
+            Assert.True(e.isPMeet);
+            Assert.Equal(1388.89, e.As, 2);
+        }
+
+        [Fact]
+        public void SpiralColumnCapacity_UsesIndirectSteel()
+        {
+            var c = new SpiralReinforcementColumnCapacity { d = 450, l0 = 4.5, As = 3217, dcor = 400, s = 50, Ass1 = 78.5 };
+            c.calculation();
+            // Ass0 = π·400·78.5/50, Acor = π·400²/4; 0.9·(14.3·Acor + 360·3217 + 2·1·270·Ass0)/1000
+            Assert.Equal(3938.05, c.Ncu, 2);
+        }
+
+        [Fact]
+        public void ConversionOfMaterialStrength_C30()
+        {
+            var c = new ConversionOfMaterialStrength { fcuk = 30 };
+            c.calculation();
+            // fck = 0.88·0.76·1·30, ftk from the table, fc = fck/1.4, ft = ftk/1.4, Ec = 1e5/(2.2 + 34.7/30)
+            Assert.Equal(20.06, c.fck, 2);
+            Assert.Equal(2.01, c.ftk, 2);
+            Assert.Equal(14.33, c.fc, 2);
+            Assert.Equal(1.44, c.ft, 2);
+            Assert.Equal(29791.46, c.Ec, 2);
+        }
+
+        [Fact]
+        public void MaterialLookups()
+        {
+            var c35 = new Concrete(ConcreteType.C35);
+            Assert.Equal(16.7, c35.fc, 2);
+            Assert.Equal(1.57, c35.ft, 2);
+            Assert.Equal(31500, c35.Ec, 2);
+            var c40 = new Concrete(40.0);
+            Assert.Equal(ConcreteType.C40, c40.type);
+            Assert.Equal(1.0, c40.alpha1, 4);
+            Assert.Equal(0.8, c40.beta1, 4);
+            Assert.Equal(0.0033, c40.e_cu, 6);
+            var bar = new SteelBar(SteelBarType.HRB500);
+            Assert.Equal(435, bar.fy);
+            Assert.Equal(200000, bar.Es);
+            Assert.Equal(210000, new SteelBar(0).Es);
+
+            Assert.Equal(0.895, MaterialTable.getStabilityCoefOfColumn(15, SectionSize.Rectangle), 3);
+            Assert.Equal(0.95, MaterialTable.getPhiOfColumn(4.2, 400), 2);
+            Assert.Equal(0.9, MaterialTable.getBetacOfConcrete(65.0), 4);
+            Assert.Equal(0.55, MaterialTable.getMinimumReinforcementRatio(ForceType.FullCompression, 360, 1.43), 4);
+            Assert.Equal(0.7, MaterialTable.getMinimumReinforcementRatio(ForceType.FullCompression, 270, 2.09), 4);
+            Assert.Equal(0.2145, MaterialTable.getMinimumReinforcementRatio(ForceType.Bending, 300, 1.43), 4);
+            Assert.Equal(0.2, MaterialTable.getMinimumReinforcementRatio(ForceType.Bending, 360, 1.43), 4);
+            Assert.Equal(20, MaterialTable.getCOfConcrete(MemberType.Beam, EnvironmentGrade.First, 14.3));
+            Assert.Equal(45, MaterialTable.getCOfConcrete(MemberType.Foundation, EnvironmentGrade.First, 11.9));
+            Assert.Equal(200, MaterialTable.getSmaxOfBeam(300, false));
+            Assert.Equal(250, MaterialTable.getSmaxOfBeam(600, true));
+            Assert.Equal(400, MaterialTable.getSmaxOfBeam(900, false));
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using Algorithm;
+using Xunit;
+
+namespace Algorithm.Tests
+{
+    public class InclinedSectionTests
+    {
+        private static InclinedSectionCapacityOfEccentricLoadedMember ColumnCapacity()
+        {
+            return new InclinedSectionCapacityOfEccentricLoadedMember
+            {
+                sectionType = InclinedSectionCapacityOfEccentricLoadedMember.SectionType.FrameColumnInLayer,
+                b = 400, h = 600, as1 = 40, Hn = 2.4, Nc = 3000, Mc = 200, Vc = 250, Asv = 157, s = 100,
+            };
+        }
+
+        [Fact]
+        public void EccentricLoadedCapacity_InLayerColumn()
+        {
+            var c = ColumnCapacity();
+            c.calculation();
+            // λ = Hn/(2h0) = 2400/1120; Nc capped at 0.3·fc·A = 1029.6 kN;
+            // Vu = 1.75/(λ+1)·ft·b·h0 + fyv·Asv/s·h0 + 0.07·Nc
+            Assert.Equal(2.143, c.shearSpanRatio, 3);
+            Assert.Equal(487.82, c.Vu, 2);
+        }
+
+        [Fact]
+        public void EccentricLoadedCapacity_FrameColumnLambdaAndGammaO()
+        {
+            var frame = ColumnCapacity();
+            frame.sectionType = InclinedSectionCapacityOfEccentricLoadedMember.SectionType.FrameColumn;
+            frame.calculation();
+            // λ = M/(V·h0) = 200e6/(250e3·560)
+            Assert.Equal(1.429, frame.shearSpanRatio, 3);
+            Assert.Equal(540.27, frame.Vu, 2);
+
+            MathTools.SafetyFactor = 1.1;
+            try
+            {
+                var g = ColumnCapacity();
+                g.calculation();
+                Assert.Equal(443.47, g.Vu, 2);
+            }
+            finally { MathTools.SafetyFactor = 1; }
+        }
+
+        [Fact]
+        public void EccentricTensionedCapacity_AxialTensionReduces()
+        {
+            var c = new InclinedSectionCapacityOfEccentricTensionedMembe
+            {
+                sectionType = InclinedSectionCapacityOfEccentricTensionedMembe.SectionType.FrameColumnInLayer,
+                concrete = new Concrete(ConcreteType.C35),
+                b = 400, h = 600, as1 = 40, Hn = 2.0, N = 300, Asv = 157, s = 150,
+            };
+            c.calculation();
+            // λ = 2000/1120; Vu = αcv·ft·b·h0 + fyv·Asv/s·h0 − 0.2N
+            Assert.Equal(319.18, c.Vu, 2);
+        }
+
+        [Fact]
+        public void EccentricTensionedCapacity_StirrupFloorAndVuFloor()
+        {
+            var light = new InclinedSectionCapacityOfEccentricTensionedMembe
+            {
+                sectionType = InclinedSectionCapacityOfEccentricTensionedMembe.SectionType.FrameColumnInLayer,
+                concrete = new Concrete(ConcreteType.C35),
+                b = 400, h = 600, as1 = 40, Hn = 2.0, N = 300, Asv = 50, s = 200,
+            };
+            light.calculation();
+            // fyv·Asv/s·h0 = 37.8 kN < 0.36·ft·b·h0 = 126.60 kN
+            Assert.Equal(126.60, light.Vsv / 1000, 2);
+            Assert.Equal(287.53, light.Vu, 2);
+
+            var heavy = new InclinedSectionCapacityOfEccentricTensionedMembe
+            {
+                sectionType = InclinedSectionCapacityOfEccentricTensionedMembe.SectionType.FrameColumnInLayer,
+                concrete = new Concrete(ConcreteType.C35),
+                b = 400, h = 600, as1 = 40, Hn = 2.0, N = 2000, Asv = 157, s = 150,
+            };
+            heavy.calculation();
+            // a large tension leaves Vu = Vsv
+            Assert.Equal(158.26, heavy.Vu, 2);
+        }
+
+        [Fact]
+        public void FlexuralCapacity_Defaults()
+        {
+            var c = new InclinedSectionCapacityOfFlexuralMember();
+            c.calculation();
+            // 0.7·ft·b·h0 + fyv·Asv/s·h0 + 0.8·fy·Asb·sin45°
+            Assert.Equal(403.10, c.Vu, 2);
+        }
+
+        [Fact]
+        public void FlexuralCapacity_ConcentratedLoadAndSectionLimit()
+        {
+            var conc = new InclinedSectionCapacityOfFlexuralMember
+            {
+                sectionType = InclinedSectionCapacityOfFlexuralMember.SectionType.ConcentratedLoadAction,
+            };
+            conc.calculation();
+            // λ = a/h0 = 1000/470, αcv = 1.75/(λ+1)
+            Assert.Equal(374.77, conc.Vu, 2);
+
+            var limited = new InclinedSectionCapacityOfFlexuralMember { Asv = 1000, s = 100 };
+            limited.calculation();
+            // Vmax = 0.25·βc·fc·b·h0 governs
+            Assert.Equal(504.08, limited.Vu, 2);
+
+            var thin = new InclinedSectionCapacityOfFlexuralMember { Asv = 1000, s = 100, hw = 1500 };
+            thin.calculation();
+            // hw/b = 5: 0.225·βc·fc·b·h0
+            Assert.Equal(453.67, thin.Vu, 2);
+        }
+
+        [Fact]
+        public void SlabCapacity_BetaH()
+        {
+            var c = new InclinedSectionCapacityOfSlabMember { h = 1200, a = 30 };
+            c.calculation();
+            // βh = (800/1170)^0.25, V = 0.7·βh·ft·b·h0
+            Assert.Equal(0.909, c.betah, 3);
+            Assert.Equal(1064.99, c.V, 2);
+        }
+
+        [Fact]
+        public void BiEccentricDesign_MinimumStirrups()
+        {
+            var d = new InclinedSectionDesignOfBiEccentricLoadedMember
+            {
+                steelBar_v = new SteelBar(SteelBarType.HRB400),
+                b = 400, h = 600, as_x = 40, as_y = 40, N = 1200, Mx = 300, My = 250, Vx = 300, Vy = 200,
+            };
+            d.calculation();
+            // both axes below ρmin: 0.4 %·b and 0.4 %·h
+            Assert.Equal(InclinedSectionDesignOfBiEccentricLoadedMember.CalculationType.HaveSolution, d.calculationType);
+            Assert.Equal(1.60, d.ratio_x, 2);
+            Assert.Equal(2.40, d.ratio_y, 2);
+        }
+
+        [Fact]
+        public void EccentricLoadedDesign_SolvesAsv()
+        {
+            var d = new InclinedSectionDesignOfEccentricLoadedMember { b = 400, h = 600, as1 = 40, Nc = 500, Mc = 200, Vu = 300, s = 100 };
+            d.calculation();
+            // λ = 200e6/(300e3·560); Asv/s = (V − αcv·ft·b·h0 − 0.07N)/(fyv·h0)
+            Assert.Equal(1.19, d.shearSpanRatio, 2);
+            Assert.Equal(6.01, d.Asv, 2);
+        }
+
+        [Fact]
+        public void EccentricLoadedDesign_ConcreteAloneCarries()
+        {
+            var d = new InclinedSectionDesignOfEccentricLoadedMember { b = 400, h = 600, as1 = 40, Nc = 500, Mc = 200, Vu = 100, s = 100 };
+            d.calculation();
+            Assert.True(d.ratio < 0);
+            Assert.StartsWith("∵经计算，V≤αcv×ft×b×ho+0.07N", d.simpleResultOutput()[0]);
+        }
+
+        [Fact]
+        public void FlexuralDesign_CalculatedStirrups()
+        {
+            var d = new InclinedSectionDesignOfFlexuralMember { Vu = 250 };
+            d.calculation();
+            // Asv/s = (V − 0.7·ft·b·h0)/(fyv·h0)
+            Assert.Equal(InclinedSectionDesignOfFlexuralMember.CalculationType.CalculationReinforcement, d.calculationType);
+            Assert.Equal(0.86, d.ratio, 2);
+            Assert.Equal(171.57, d.Asv, 2);
+        }
+
+        [Fact]
+        public void FlexuralDesign_DetailingMinimumAndResize()
+        {
+            var detailing = new InclinedSectionDesignOfFlexuralMember { Vu = 100 };
+            detailing.calculation();
+            // ρsv,min = 24·ft/fyv %: Asv/s = 0.1271 %·300
+            Assert.Equal(InclinedSectionDesignOfFlexuralMember.CalculationType.DetailingReinforcement, detailing.calculationType);
+            Assert.Equal(0.38, detailing.ratio, 2);
+
+            var minimum = new InclinedSectionDesignOfFlexuralMember { Vu = 150 };
+            minimum.calculation();
+            Assert.Equal(InclinedSectionDesignOfFlexuralMember.CalculationType.MinimumReinforcement, minimum.calculationType);
+            Assert.Equal(76.27, minimum.Asv, 2);
+
+            var resize = new InclinedSectionDesignOfFlexuralMember { Vu = 600 };
+            resize.calculation();
+            // Vmax = 0.25·βc·fc·b·h0 = 504.08 kN
+            Assert.Equal(InclinedSectionDesignOfFlexuralMember.CalculationType.SectionResize, resize.calculationType);
+            Assert.Equal(504.08, resize.Vmax, 2);
+        }
+    }
+}
