@@ -1,0 +1,228 @@
+using Algorithm;
+using Xunit;
+
+namespace Algorithm.Tests
+{
+    public class NormalSectionTests
+    {
+        [Fact]
+        public void EccentricCapacity_Mode1()
+        {
+            var c = new NormalSectionCapacityOfEccentricLoadedRectangularSection();
+            c.calculation();
+            // e = e0 + ea + h/2 − a = 930; x0 from the large-eccentricity equilibrium,
+            // Ncu = α1·fc·b·x + fy'·As' − fy·As
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity1, c.calculationType);
+            Assert.Equal(370.09, c.Ncu, 2);
+        }
+
+        [Fact]
+        public void EccentricCapacity_Mode1Branches()
+        {
+            var far = new NormalSectionCapacityOfEccentricLoadedRectangularSection { e0 = 2000 };
+            far.calculation();
+            // x0 = 24.84 < 2a': Ncu = fy·As·(h0 − a')/(e − h0 + a')
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity2, far.calculationType);
+            Assert.Equal(104.92, far.Ncu, 2);
+
+            var near = new NormalSectionCapacityOfEccentricLoadedRectangularSection { e0 = 120 };
+            near.calculation();
+            // cubic in x with σs = Es·εcu·(β1·h0/x − 1): x = 323.37, σs = 91.10
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.SmallEccentricity, near.calculationType);
+            Assert.Equal(323.37, near.x, 2);
+            Assert.Equal(1724.99, near.Ncu, 2);
+
+            var axial = new NormalSectionCapacityOfEccentricLoadedRectangularSection { e0 = 0 };
+            axial.calculation();
+            // capped at 0.9ψ(fc·A + fy'·As') = 2744.39 kN
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.AxialCompression, axial.calculationType);
+            Assert.Equal(2744.39, axial.Ncu, 2);
+        }
+
+        [Fact]
+        public void EccentricCapacity_Mode2()
+        {
+            var large = new NormalSectionCapacityOfEccentricLoadedRectangularSection
+            {
+                mode = NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationMode.Mode2, Ncu = 600,
+            };
+            large.calculation();
+            // x = N/(α1·fc·b) = 139.86; Mu = α1·fc·b·x·(h0 − x/2) + fy'·As'·(h0 − a')
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity1, large.calculationType);
+            Assert.Equal(423.95, large.Mu, 2);
+
+            var small = new NormalSectionCapacityOfEccentricLoadedRectangularSection
+            {
+                mode = NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationMode.Mode2, Ncu = 1500,
+            };
+            small.calculation();
+            // α1·fc·b·x² + (fy'·As' + Es·εcu·As − N)·x − Es·εcu·β1·h0·As = 0 → x = 293.39
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.SmallEccentricity, small.calculationType);
+            Assert.Equal(293.39, small.x, 2);
+            Assert.Equal(584.25, small.Mu, 2);
+
+            var over = new NormalSectionCapacityOfEccentricLoadedRectangularSection
+            {
+                mode = NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationMode.Mode2, Ncu = 3000,
+            };
+            over.calculation();
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.AxialCompression, over.calculationType);
+            Assert.Equal(0, over.Mu);
+        }
+
+        [Fact]
+        public void BiEccentricCapacity()
+        {
+            var c = new NormalSectionCapacityOfBiEccentricLoadedRectangularSection
+            {
+                b = 400, h = 600, e0x = 150, e0y = 60, As1x = 1140, As2x = 1140, As1y = 760, As2y = 760, As = 3040, L0 = 4,
+            };
+            c.calculation();
+            Assert.Equal(1656.01, c.Nu, 2);
+        }
+
+        [Fact]
+        public void SmallEccentricTensionCapacity()
+        {
+            var c = new NormalSectionCapacityOfSmallEccentricTensionedRectangularSection
+            {
+                b = 300, h = 500, a1 = 35, a2 = 35, As1 = 1520, As2 = 1520, e0 = 60,
+            };
+            c.calculation();
+            // Min{fy·As + fy'·As', fy'·As'·(h0 − a')/e, fy·As·(h0' − a)/e'} with e = 155, e' = 275
+            Assert.Equal(855.62, c.Ntu, 2);
+
+            var thin = new NormalSectionCapacityOfSmallEccentricTensionedRectangularSection
+            {
+                b = 300, h = 500, a1 = 35, a2 = 35, As1 = 1520, As2 = 400, e0 = 60,
+            };
+            thin.calculation();
+            // fy'·As'·(h0 − a')/e governs
+            Assert.Equal(399.48, thin.Ntu, 2);
+        }
+
+        [Fact]
+        public void SymmetricDesign_LargeEccentricity()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection
+            {
+                b = 400, h = 600, a = 40, L0 = 6, Ncu = 1000, M1 = 200, M2 = 300,
+            };
+            d.calculation();
+            // Cm = 0.7 + 0.3·M1/M2, ηs = 1 + (l0/h)²·ζc/(1300·(M2/N + ea)/h0); ξ = N/(α1·fc·b·h0);
+            // As = (N·e − α1·fc·b·x·(h0 − x/2))/(fy'·(h0 − a'))
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection.CalculationType.LargeEccentricity, d.calculationType);
+            Assert.Equal(607.69, d.As, 2);
+        }
+
+        [Fact]
+        public void SymmetricDesign_SmallEccentricityAndMinimum()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection
+            {
+                b = 400, h = 600, a = 40, L0 = 3, Ncu = 2500, M1 = 250, M2 = 250,
+            };
+            d.calculation();
+            // ξ = ξb + (N − ξb·α1·fc·b·h0)/((N·e − 0.43·α1·fc·b·h0²)/((β1 − ξb)(h0 − a')) + α1·fc·b·h0)
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection.CalculationType.SmallEccentricity, d.calculationType);
+            Assert.Equal(394.07, d.x, 2);
+            Assert.Equal(786.58, d.As, 2);
+
+            var light = new NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection
+            {
+                b = 400, h = 600, a = 40, L0 = 3, Ncu = 2500, M1 = 100, M2 = 100,
+            };
+            light.calculation();
+            // As = −174.44 < 0.2 %·A
+            Assert.Equal(480, light.As, 2);
+        }
+
+        [Fact]
+        public void BiEccentricSymmetricDesign()
+        {
+            var d = new NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection
+            {
+                b = 400, h = 600, L0 = 4, Ncu = 3500, M1x = 60, M2x = 80, M1y = 20, M2y = 30,
+            };
+            d.calculation();
+            Assert.Equal(1521.69, d.Asx, 2);
+            Assert.Equal(1592.84, d.Asy, 2);
+        }
+
+        [Fact]
+        public void ISizeSymmetricDesign()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedISizeSymmetricSection { Ncu = 700, M1 = 300, M2 = 350, L0 = 6 };
+            d.calculation();
+            // ξ = (N − α1·fc·(bf − b)·hf)/(α1·fc·b·h0) > hf/h0;
+            // As = (N·e − α1·fc·b·x·(h0 − x/2) − α1·fc·(bf − b)·hf·(h0 − hf/2))/(fy'·(h0 − a'))
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedISizeSymmetricSection.CalculationType.LargeEccentricity2, d.calculationType);
+            Assert.Equal(836.43, d.As, 2);
+        }
+
+        [Fact]
+        public void ISizeSymmetricDesign_FlangeAndSmallEccentricity()
+        {
+            var flange = new NormalSectionDesignOfEccentricLoadedISizeSymmetricSection { Ncu = 530, M1 = 300, M2 = 300, L0 = 6 };
+            flange.calculation();
+            // 2a' ≤ x0 ≤ hf: x = N/(α1·fc·bf) = 105.89 over the flange width
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedISizeSymmetricSection.CalculationType.LargeEccentricity1, flange.calculationType);
+            Assert.Equal(105.89, flange.x, 2);
+            Assert.Equal(779.19, flange.As, 2);
+
+            var small = new NormalSectionDesignOfEccentricLoadedISizeSymmetricSection { Ncu = 1000, M1 = 200, M2 = 200, L0 = 4 };
+            small.calculation();
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedISizeSymmetricSection.CalculationType.SmallEccentricity1, small.calculationType);
+            Assert.Equal(444.83, small.x, 2);
+            Assert.Equal(295.48, small.As, 2);
+        }
+
+        [Fact]
+        public void AsymmetricDesign_Mode1AndMode2()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection { b = 300, h = 500, L0 = 4, Ncu = 600, M1 = 300, M2 = 350 };
+            d.calculation();
+            Assert.Equal(924.08, d.As2, 2);
+            Assert.Equal(2094.98, d.As1, 2);
+
+            var m2 = new NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection
+            {
+                mode = NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection.CalculationMode.Mode2, As2_0 = 1000, b = 300, h = 500, L0 = 4, Ncu = 400, M1 = 200, M2 = 250,
+            };
+            m2.calculation();
+            Assert.Equal(1197.19, m2.As1, 2);
+        }
+
+        [Fact]
+        public void LargeEccentricTensionDesign()
+        {
+            var d = new NormalSectionDesignOfLargeEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 40, a2 = 40, e0 = 600, Ntu = 800 };
+            d.calculation();
+            // x = ξb·h0 gives As' < 0, so As' = 0.2 %·A and x solves
+            // α1·fc·b·x²/2 − α1·fc·b·h0·x + N·e − fy'·As'·(h0 − a') = 0; As = (N + α1·fc·b·x + fy'·As')/fy
+            Assert.Equal(300, d.As2, 2);
+            Assert.Equal(4483.08, d.As1, 2);
+
+            var light = new NormalSectionDesignOfLargeEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 40, a2 = 40, e0 = 600, Ntu = 200 };
+            light.calculation();
+            // x = 16.85 < 2a': As = N·e'/(fy·(h0' − a))
+            Assert.Equal(1071.43, light.As1, 2);
+        }
+
+        [Fact]
+        public void SmallEccentricTensionDesign()
+        {
+            var d = new NormalSectionDesignOfSmallEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 35, a2 = 35, e0 = 60, Ntu = 800 };
+            d.calculation();
+            // As = N·e'/(fy·(h0' − a)), As' = N·e/(fy'·(h0 − a'))
+            Assert.Equal(1421.19, d.As1, 2);
+            Assert.Equal(801.03, d.As2, 2);
+
+            var light = new NormalSectionDesignOfSmallEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 35, a2 = 35, e0 = 60, Ntu = 100 };
+            light.calculation();
+            // both below 0.2 %·A
+            Assert.Equal(300, light.As1, 2);
+            Assert.Equal(300, light.As2, 2);
+        }
+    }
+}
