@@ -23,7 +23,7 @@ namespace Algorithm
         public Concrete(int typeIndex)
         {
             type = (ConcreteType)typeIndex;
-            fcuk = MaterialTable.getFckOfConcrete(type);
+            fcuk = 5 * (typeIndex + 3);
             fc = MaterialTable.getFcOfConcrete(type);
             ft = MaterialTable.getFtOfConcrete(type);
             Ec = MaterialTable.getEcOfConcrete(type);
@@ -34,7 +34,7 @@ namespace Algorithm
         public Concrete(ConcreteType concreteType)
         {
             type = concreteType;
-            fcuk = MaterialTable.getFckOfConcrete(concreteType);
+            fcuk = 5 * ((int)concreteType + 3);
             fc = MaterialTable.getFcOfConcrete(concreteType);
             ft = MaterialTable.getFtOfConcrete(concreteType);
             Ec = MaterialTable.getEcOfConcrete(concreteType);
@@ -82,11 +82,13 @@ namespace Algorithm
             e_cu = con.e_cu;
         }
         /// <summary>
-        /// Use this after setting fc directly. It recomputes fcuk from fc, and then α1, β1 and εcu
-        /// from fcuk. ft, Ec and type are left unchanged.
+        /// Use this after setting fc directly. It recomputes fcuk from fc, linearly between the
+        /// grades' fc values, and then α1, β1 and εcu from fcuk. ft, Ec and type are left unchanged.
         /// </summary>
         public void setOtherParas() {
-            fcuk = MaterialTable.getFckAccordingToFc(fc);
+            InterpolationTools grades = new InterpolationTools(14);
+            for (int i = 0; i < 14; i++) { grades.paras[i] = MaterialTable.getFcOfConcrete((ConcreteType)i); grades.values[i] = 5 * (i + 3); }
+            fcuk = grades.getValue(fc);
             alpha1 = MaterialTable.getAlhpa1OfConcrete(fcuk);
             beta1 = MaterialTable.getBeta1OfConcrete(fcuk);
             e_cu = MaterialTable.getEcuOfConcrete(fcuk);

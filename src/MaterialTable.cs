@@ -333,15 +333,15 @@ namespace Algorithm
         //αc1fc_α1的αc1，一直表示1，与混凝土等级无关，α1只与混凝土等级有关
         public static double getE_cuOfConcrete(ConcreteType type)
         {
-            return 1.0; 
+            return getEcuOfConcrete(5 * ((int)type + 3)); 
         }
         public static double getBeta1OfConcrete(ConcreteType type)
         {
-            return 1.0;
+            return getBeta1OfConcrete(5 * ((int)type + 3));
         }
         public static double getAlhpa1OfConcrete(ConcreteType type)
         {
-            return 1.0;
+            return getAlhpa1OfConcrete(5 * ((int)type + 3));
         }
         //更为准确的α1和β1的计算结果
         //GB50010-2010，P167公式(6.2.8)
@@ -375,14 +375,15 @@ namespace Algorithm
         public static double getBetacOfConcrete(ConcreteType type)
         {
             double res = 0;
-            // This relies on each ConcreteType's integer value equalling its grade number. For
-            // C65, 1 - 15/30 × 0.2 = 0.9.
-            if ((int)type <= 50)
+            // The grade number is 5 × (index + 3), so C15 is 15 and C80 is 80. For C65,
+            // 1 - 15/30 × 0.2 = 0.9.
+            int grade = 5 * ((int)type + 3);
+            if (grade <= 50)
                 res = 1.0;
             else if (type==ConcreteType.C80)
                 res = 0.8;
             else
-                res = 1.0 - ((int)type - 50) / 30.0 * 0.2;
+                res = 1.0 - (grade - 50) / 30.0 * 0.2;
             return res;
         }
         //基于fy和ft得到最小配筋率,GB50010-2010，P145,表8.5.1
@@ -476,7 +477,7 @@ namespace Algorithm
                 else
                     res = 200;
             }
-            else if (h < 500)
+            else if (h <= 500)
             {
                 if (isBigLoad)
                     res = 200;

@@ -148,5 +148,66 @@ namespace Algorithm.Tests
             Assert.Equal(250, MaterialTable.getSmaxOfBeam(600, true));
             Assert.Equal(400, MaterialTable.getSmaxOfBeam(900, false));
         }
+
+        [Fact]
+        public void ConcreteGrade_CarriesTheCubeStrength()
+        {
+            var c80 = new Concrete(ConcreteType.C80);
+            Assert.Equal(80, c80.fcuk, 9);
+            Assert.Equal(0.94, c80.alpha1, 4);
+            Assert.Equal(0.74, c80.beta1, 4);
+            Assert.Equal(0.0030, c80.e_cu, 6);
+            Assert.Equal(60, new Concrete(9).fcuk, 9);
+
+            var shear = new InclinedSectionCapacityOfFlexuralMember { concrete = new Concrete(ConcreteType.C80) };
+            shear.calculation();
+            Assert.Equal(0.8, shear.betac, 4);
+            var c60 = new InclinedSectionCapacityOfFlexuralMember { concrete = new Concrete(ConcreteType.C60) };
+            c60.calculation();
+            // 1 − 10/30·0.2
+            Assert.Equal(0.933, c60.betac, 3);
+        }
+
+        [Fact]
+        public void ConcreteSetOtherParas_MapsFcBackToTheGrade()
+        {
+            var c = new Concrete { fc = 35.9 };
+            c.setOtherParas();
+            Assert.Equal(80, c.fcuk, 4);
+            Assert.Equal(0.94, c.alpha1, 4);
+            Assert.Equal(0.74, c.beta1, 4);
+            Assert.Equal(0.0030, c.e_cu, 6);
+
+            var c30 = new Concrete { fc = 14.3 };
+            c30.setOtherParas();
+            Assert.Equal(30, c30.fcuk, 4);
+            // halfway between C30 (14.3) and C35 (16.7)
+            var between = new Concrete { fc = 15.5 };
+            between.setOtherParas();
+            Assert.Equal(32.5, between.fcuk, 4);
+        }
+
+        [Fact]
+        public void MaterialTable_GradeOverloadsFollowTheCubeStrength()
+        {
+            Assert.Equal(1.0, MaterialTable.getBetacOfConcrete(ConcreteType.C50), 4);
+            Assert.Equal(0.9, MaterialTable.getBetacOfConcrete(ConcreteType.C65), 4);
+            Assert.Equal(0.8, MaterialTable.getBetacOfConcrete(ConcreteType.C80), 4);
+
+            Assert.Equal(0.0033, MaterialTable.getE_cuOfConcrete(ConcreteType.C30), 6);
+            Assert.Equal(0.8, MaterialTable.getBeta1OfConcrete(ConcreteType.C30), 4);
+            Assert.Equal(1.0, MaterialTable.getAlhpa1OfConcrete(ConcreteType.C30), 4);
+            Assert.Equal(0.0030, MaterialTable.getE_cuOfConcrete(ConcreteType.C80), 6);
+            Assert.Equal(0.74, MaterialTable.getBeta1OfConcrete(ConcreteType.C80), 4);
+            Assert.Equal(0.94, MaterialTable.getAlhpa1OfConcrete(ConcreteType.C80), 4);
+        }
+
+        [Fact]
+        public void MaterialTable_StirrupSpacingAt500()
+        {
+            // GB 50010 table 9.2.9: 300 < h ≤ 500
+            Assert.Equal(300, MaterialTable.getSmaxOfBeam(500, false));
+            Assert.Equal(200, MaterialTable.getSmaxOfBeam(500, true));
+        }
     }
 }
