@@ -89,11 +89,14 @@ namespace Algorithm
 
             M2 = Mu - M1;
             // If the concrete alone carries the moment the steel couple is set to zero, giving
-            // As2_origin = 0 and As_2 = 0; As_1 is still the balanced area, not the minimum
-            // needed.
+            // As2_origin = 0 and As_2 = 0; x then solves α1·fc·b·x·(h0 − x/2) = Mu, and As_1
+            // balances that concrete force.
             if (M2 < 0)
             {
                 M2 = 0;
+                x = h0 - System.Math.Sqrt(h0 * h0 - 2 * Mu / (alpha1 * fc * b));
+                As_1 = alpha1 * fc * b * x / fy1;
+                M1 = Mu;
             }
 
             // Steel couple lever arm is h0-as2; e.g. M2=20e6 N·mm, h0=265, as2=35, fy1=360 gives

@@ -96,8 +96,8 @@ namespace Algorithm
                     // Couple of the compression steel and As1_1 about the tension steel. It is
                     // converted from N·mm to kN·m.
                     M2 = fy2 * As2 * (h0 - as2) / 1e6;
-                    double coefA = fy1 / (ex_b - 0.8) / h0 - alpha1 * fc * b;
-                    double coefB = 0.8 * fy1 / (ex_b - 0.8) / h0 + alpha1 * fc * (bf - b) * hf;
+                    double coefA = fy1 * As1_2 / (ex_b - 0.8) / h0 - alpha1 * fc * b;
+                    double coefB = 0.8 * fy1 * As1_2 / (ex_b - 0.8) + alpha1 * fc * (bf - b) * hf;
                     x = coefB / coefA;
                     // Tension steel stress taken as linear in x/h0 between 0.8 and ex_b. It stays
                     // below fy when x/h0 lies between ex_b and 0.8.

@@ -109,6 +109,19 @@ namespace Algorithm.Tests
         }
 
         [Fact]
+        public void DoubleDesign_ConcreteAloneCarriesASmallMoment()
+        {
+            var d = new DoubleReinforcedBeamBendingDesign { Mu = 70 };
+            d.calculation();
+            // α1·fc·b·x·(h0 − x/2) = Mu → x = 71.12; As = α1·fc·b·x/fy; As' = 0.2 %·b·h
+            Assert.Equal(71.12, d.x, 2);
+            Assert.Equal(847.47, d.As1, 2);
+            Assert.Equal(180, d.As2, 2);
+            Assert.Contains("As2和As'形成的截面抵抗弯矩Mu'\n=Mu-Mu1=0.00kN·m", d.resultOutput());
+            Assert.Contains("As1和压区混凝土形成的截面抵抗弯矩Mu1\n=As1×fy×(ho-0.5x)\n=70.00kN·m", d.resultOutput());
+        }
+
+        [Fact]
         public void TSizeCapacity_FlangeAndWeb()
         {
             var web = new TSizeReinforcedBeamBendingCapacity { b = 250, bf = 600, h = 800, hf = 120, As1 = 4000, As2 = 0 };
@@ -123,6 +136,19 @@ namespace Algorithm.Tests
             // a rectangle of width bf: x = 360·1256/(14.3·600), Mu = fy·As·(h0 − x/2)
             Assert.Equal(TSizeReinforcedBeamBendingCapacity.CalculationType.FirstSection, flange.caseJudge);
             Assert.Equal(333.99, flange.Mu, 2);
+        }
+
+        [Fact]
+        public void TSizeCapacity_OverReinforcedWeb()
+        {
+            var over = new TSizeReinforcedBeamBendingCapacity { b = 250, bf = 600, h = 800, hf = 120, As1 = 7000, As2 = 0 };
+            over.calculation();
+            // α1·fc·(bf − b)·hf + α1·fc·b·x = σs·As, σs = fy·(x/h0 − 0.8)/(ξb − 0.8);
+            // Mu = σs·As·(h0 − x/2)
+            Assert.Equal(TSizeReinforcedBeamBendingCapacity.CalculationType.SecondSectionOverReinforcedBeam, over.caseJudge);
+            Assert.Equal(429.05, over.x, 2);
+            Assert.Equal(304.92, over.os1, 2);
+            Assert.Equal(1174.96, over.Mu, 2);
         }
 
         [Fact]
