@@ -88,8 +88,8 @@ namespace Algorithm
 
             acv = 1.75 / (shearSpanRatio + 1);
             double Ncmax = 0.3 * fc * A;
-            // Nc is overwritten with the capped value, so the later Nc > Ncmax output test never
-            // fires.
+            // Nc is overwritten with the capped value, so the output tests Nc >= Ncmax to tell
+            // that the cap acted.
             Nc = (Nc < Ncmax) ? Nc : Ncmax;
             // Asv is in mm² and s in mm. Example with the defaults: fyv·314·470/200 ≈ 738·fyv N.
             Vu = acv * ft * b * h0 + fyv * Asv * h0 / s + 0.07 * Nc;
@@ -133,7 +133,7 @@ namespace Algorithm
             }
             output.Add("取αcv=1.75/(λ+1)=" + MathTools.Round(acv, 3));
             double Ncmax = 0.3 * fc * A;
-            if (Nc > Ncmax)
+            if (Nc >= Ncmax)
                 output.Add("取Nc=0.3×fc×A=" + MathTools.RoundStr(Nc/1000, false) + "kN");
             if (isSafetyFactorEqual1)
                 output.Add("∴Vu=αcv×ft×b×ho+fyv×Asv/s×ho+0.07N");

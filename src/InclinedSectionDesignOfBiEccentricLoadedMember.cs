@@ -60,10 +60,10 @@ namespace Algorithm
             // public inputs, so calling calculation twice scales them twice.
             Hn *= 1000;
             N *= 1000;
-            Mx *= 1E6;
-            My *= 1E6;
-            // Shears are multiplied by SafetyFactor here, so every later comparison uses γo·V
-            // rather than the raw load.
+            Mx *= 1E6 * SafetyFactor;
+            My *= 1E6 * SafetyFactor;
+            // Moments and shears are multiplied by SafetyFactor here, so every later comparison
+            // uses γo·V rather than the raw load, and λ = M/(V·h0) does not change with γo.
             Vx = Vx * 1000 * SafetyFactor;
             Vy = Vy * 1000 * SafetyFactor;
             // Stirrup strength above 360 MPa is capped at 360, and the flag makes resultOutput
@@ -83,9 +83,8 @@ namespace Algorithm
             // Vy=50, θ≈68.2°, cos≈0.371 and sin≈0.928, so the Y limit takes most of the capacity.
             Vmax_x = 0.25 * betac * fc * b * h0_x * Math.Cos(angle);
             Vmax_y = 0.25 * betac * fc * h * h0_y * Math.Sin(angle);
-            // If either axis exceeds its limit, the rest is skipped and the kN conversions below
-            // never run. Vx and Vy then stay in N, angle stays in radians, and resultOutput still
-            // compares and prints them.
+            // If either axis exceeds its limit, the stirrup design is skipped; the kN and degree
+            // conversions below run on both paths.
             if (Vx > Vmax_x || Vy > Vmax_y)
             {
                 calculationType = CalculationType.OverMax;
@@ -130,7 +129,7 @@ namespace Algorithm
                 acv_x = 1.75 / (shearSpanRatio_x + 1);
                 acv_y = 1.75 / (shearSpanRatio_y + 1);
                 // The axial force credited to shear is capped at 0.3·fc·A. N is overwritten, so
-                // resultOutput's test N > Ncmax can no longer be true after calculation.
+                // resultOutput tests N >= Ncmax to tell that the cap acted.
                 double Ncmax = 0.3 * fc * A;
                 N = (N < Ncmax)? N : Ncmax;
                 double tanAngle = Vy / Vx;
@@ -152,7 +151,7 @@ namespace Algorithm
                 // capacities and the load direction tanθ.
                 Vmin_x = Vux / Math.Sqrt(1 + Vux * tanAngle / Vuy * (Vux * tanAngle / Vuy));
                 Vmin_y = Vuy / Math.Sqrt(1 + Vuy / tanAngle / Vux * (Vuy / tanAngle / Vux));
-                if (Vx > Vmin_x || Vy > Vmin_y)
+                if (Vx - Vmin_x > MathTools.EPS || Vy - Vmin_y > MathTools.EPS)
                 {
                     calculationType = CalculationType.OverMin;
                 }
@@ -160,18 +159,18 @@ namespace Algorithm
                 {
                     calculationType = CalculationType.HaveSolution;
                 }
-                // Results are converted back to kN only on this branch, and angle to degrees for
-                // the output and the 0–10° and 80–90° hints.
-                Vmax_x /= 1000;
-                Vux /= 1000;
-                Vmin_x /= 1000;
-                Vx /= 1000;
-                Vmax_y /= 1000;
-                Vuy /= 1000;
-                Vmin_y /= 1000;
-                Vy /= 1000;
-                angle = MathTools.Rad2Deg(angle);
             }
+            // Results are converted back to kN on both paths, and angle to degrees for the
+            // output and the 0–10° and 80–90° hints.
+            Vmax_x /= 1000;
+            Vux /= 1000;
+            Vmin_x /= 1000;
+            Vx /= 1000;
+            Vmax_y /= 1000;
+            Vuy /= 1000;
+            Vmin_y /= 1000;
+            Vy /= 1000;
+            angle = MathTools.Rad2Deg(angle);
         }
 
         public override List<string> simpleResultOutput()
@@ -216,7 +215,7 @@ namespace Algorithm
 
             // Ncmax is recomputed because only the capped N is kept, not the original value.
             double Ncmax = 0.3 * fc * A;
-            if (N > Ncmax)
+            if (calculationType != CalculationType.OverMax && N >= Ncmax)
             {
                 output.Add("A=b×h=" + MathTools.Round(A, 1) + "mm²");
                 output.Add("取Nc=0.3×fc×A=" + MathTools.RoundStr(N/1000, false) + "kN");
@@ -246,6 +245,7 @@ namespace Algorithm
             {
                 output.Add("∴" + VyDesc + "≤Vy,max");
             }
+            if (calculationType == CalculationType.OverMax) return output;
 
             output.Add("");
             output.Add("计算X轴配筋：");
@@ -282,7 +282,7 @@ namespace Algorithm
             output.Add("Vcx=Vux/√(1+(Vux×tanθ/Vuy)²)");
             // Output stops at the first axis that fails. The Y check is printed only when X
             // passes.
-            if (Vx > Vmin_x)
+            if (Vx - Vmin_x > MathTools.EPS)
             {
                 output.Add("=" + MathTools.RoundStr(Vmin_x, false) + "kN＜" + VxDesc);
                 output.Add("∴此配筋无法满足验算");
@@ -293,7 +293,7 @@ namespace Algorithm
                 output.Add("=" + MathTools.RoundStr(Vmin_x, false) + "kN≥" + VxDesc);
                 output.Add("Vuy=αcvy×ft×h×bo+fyv×Asvy/s×bo+0.07N=" + MathTools.RoundStr(Vuy, false) + "kN");
                 output.Add("Vcy=Vuy/√(1+(Vuy/Vux×tanθ)²)");
-                if (Vy > Vmin_y)
+                if (Vy - Vmin_y > MathTools.EPS)
                 {
                     output.Add("=" + MathTools.RoundStr(Vmin_y, false) + "kN＜" + VyDesc);
                     output.Add("∴此配筋无法满足验算");

@@ -43,11 +43,11 @@ namespace Algorithm
             // h0 uses as1 as the cover to the steel centroid, in mm.
             h0 = h - as1;
             A = b * h;
-            // Hn m→mm, Nc kN→N, Mc kN·m→N·mm. Vu here is the applied shear in kN, converted to N
-            // and multiplied by γo.
+            // Hn m→mm, Nc kN→N, Mc kN·m→N·mm. Mc and Vu, the applied shear in kN, are both
+            // multiplied by γo, so λ = M/(V·h0) does not change with γo.
             Hn *= 1000;
             Nc *= 1000;
-            Mc *= 1E6;
+            Mc *= 1E6 * SafetyFactor;
             Vu = Vu * 1000 * SafetyFactor;
             // Stirrup strength is capped at 360 MPa, and the flag reports the cap in the output.
             if (fyv > 360)
@@ -88,7 +88,7 @@ namespace Algorithm
             acv = 1.75 / (shearSpanRatio + 1);
             double Ncmax = 0.3 * fc * A;
             // The axial force credited to shear is capped at 0.3·fc·A. The stored Nc is replaced,
-            // so resultOutput's over-cap line cannot appear.
+            // so resultOutput tests Nc >= Ncmax to tell that the cap acted.
             Nc = (Nc < Ncmax) ? Nc : Ncmax;
             // Required Asv/s in mm. A negative value means the concrete and axial terms alone
             // carry the shear, and the outputs report detailing reinforcement only.
@@ -144,7 +144,7 @@ namespace Algorithm
             }
             output.Add("取αcv=1.75/(λ+1)=" + MathTools.Round(acv, 3));
             double Ncmax = 0.3 * fc * A;
-            if (Nc > Ncmax)
+            if (Nc >= Ncmax)
                 output.Add("取Nc=0.3×fc×A=" + MathTools.RoundStr(Nc/1000, false) + "kN");
 
             output.Add("由" + VDesc + "=αcv×ft×b×ho+fyv×Asv/s×ho+0.07N");

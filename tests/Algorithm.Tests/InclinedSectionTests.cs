@@ -190,5 +190,77 @@ namespace Algorithm.Tests
             Assert.Equal(InclinedSectionDesignOfFlexuralMember.CalculationType.SectionResize, resize.calculationType);
             Assert.Equal(504.08, resize.Vmax, 2);
         }
+
+        [Fact]
+        public void BiEccentricDesign_OverMaxReportsKnAndDegrees()
+        {
+            var d = new InclinedSectionDesignOfBiEccentricLoadedMember { b = 300, h = 500, Vx = 500, Vy = 600 };
+            d.calculation();
+            // θ = arctan(600/500); Vx,max = 0.25·βc·fc·b·h0·cosθ, Vy,max = 0.25·βc·fc·h·b0·sinθ
+            Assert.Equal(InclinedSectionDesignOfBiEccentricLoadedMember.CalculationType.OverMax, d.calculationType);
+            Assert.Equal(50.19, d.angle, 2);
+            Assert.Equal(322.70, d.Vmax_x, 2);
+            Assert.Equal(370.76, d.Vmax_y, 2);
+            var report = d.resultOutput();
+            Assert.Contains("θ=arctan(Vy/Vx)=50.19°", report);
+            Assert.Contains("Vx,max=0.25×βc×ft×b×ho×cosθ=322.70kN", report);
+            Assert.Equal("∴请调整截面尺寸", report[report.Count - 1]);
+            Assert.DoesNotContain("计算X轴配筋：", report);
+        }
+
+        [Fact]
+        public void BiEccentricDesign_ExactInteractionIsASolution()
+        {
+            var d = new InclinedSectionDesignOfBiEccentricLoadedMember
+            {
+                steelBar_v = new SteelBar(SteelBarType.HRB400), pmin = 0.05,
+                b = 400, h = 600, as_x = 40, as_y = 40, N = 1200, Mx = 300, My = 250, Vx = 450, Vy = 300,
+            };
+            d.calculation();
+            // no minimum acts, so Vcx = Vx and Vcy = Vy exactly
+            Assert.Equal(InclinedSectionDesignOfBiEccentricLoadedMember.CalculationType.HaveSolution, d.calculationType);
+            Assert.Contains("∴此双向配筋满足验算", d.resultOutput());
+        }
+
+        [Fact]
+        public void ShearSpanRatio_DoesNotChangeWithGammaO()
+        {
+            MathTools.SafetyFactor = 1.1;
+            try
+            {
+                var d = new InclinedSectionDesignOfEccentricLoadedMember { b = 400, h = 600, as1 = 40, Nc = 500, Mc = 200, Vu = 300, s = 100 };
+                d.calculation();
+                // λ = γo·M/(γo·V·h0) = 1.190; Asv = s·(γo·V − αcv·ft·b·h0 − 0.07N)/(fyv·h0)
+                Assert.Equal(1.190, d.shearSpanRatio, 3);
+                Assert.Equal(25.85, d.Asv, 2);
+
+                var bi = new InclinedSectionDesignOfBiEccentricLoadedMember
+                {
+                    steelBar_v = new SteelBar(SteelBarType.HRB400),
+                    b = 400, h = 600, as_x = 40, as_y = 40, N = 1200, Mx = 300, My = 250, Vx = 300, Vy = 200,
+                };
+                bi.calculation();
+                // λx = 300e6/(300e3·560), λy = 250e6/(200e3·360)
+                Assert.Equal(1.786, bi.shearSpanRatio_x, 3);
+                Assert.Equal(3.0, bi.shearSpanRatio_y, 3);
+            }
+            finally { MathTools.SafetyFactor = 1; }
+        }
+
+        [Fact]
+        public void AxialForceCap_IsReported()
+        {
+            var c = ColumnCapacity();
+            c.calculation();
+            Assert.Contains("取Nc=0.3×fc×A=1029.60kN", c.resultOutput());
+
+            var d = new InclinedSectionDesignOfEccentricLoadedMember { b = 400, h = 600, as1 = 40, Nc = 3000, Mc = 200, Vu = 300, s = 100 };
+            d.calculation();
+            Assert.Contains("取Nc=0.3×fc×A=1029.60kN", d.resultOutput());
+
+            var over = new InclinedSectionDesignOfBiEccentricLoadedMember { b = 300, h = 500, N = 3000, Vx = 500, Vy = 600 };
+            over.calculation();
+            Assert.DoesNotContain(over.resultOutput(), line => line.StartsWith("取Nc="));
+        }
     }
 }
