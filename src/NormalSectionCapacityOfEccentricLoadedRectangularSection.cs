@@ -269,9 +269,9 @@ namespace Algorithm
                     {
                         calculationType = (CalculationType.LargeEccentricity2);
                         x = 2 * a2;
-                        // For x = 2·a2 this evaluates the same expression as the case above, only
-                        // with x fixed.
-                        Mu = alpha1 * fc * b * x * (h0 - 0.5 * x) + fy2 * As2 * (h0 - a2);
+                        // Moments about the compression steel give N·e' = fy·As·(h0 − a'); taken
+                        // about the tension steel, as in the other branches, Mu = (N + fy·As)(h0 − a').
+                        Mu = (Ncu + fy1 * As1) * (h0 - a2);
                     }
                 }
                 else
@@ -455,8 +455,8 @@ namespace Algorithm
                     str.Add("但是x＜2as'=" + MathTools.Round(2 * a2, 1) + "mm");
                     str.Add("∴该截面为大偏心受压且受压钢筋不能屈服");
                     str.Add("令x=2as'");
-                    if (BasicClass.isSafetyFactorEqual1) str.Add("∴抗弯承载力Mu\n=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
-                    else str.Add("∴抗弯承载力Mu\n=[α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')]/γo");
+                    if (BasicClass.isSafetyFactorEqual1) str.Add("∴抗弯承载力Mu\n=(Ncu+fy×As)×(h0-as')");
+                    else str.Add("∴抗弯承载力Mu\n=[(Ncu+fy×As)×(h0-as')]/γo");
                     str.Add("=" + MathTools.RoundStr(Mu, false) + "kN·m");
                 }
                 else if (calculationType == CalculationType.SmallEccentricity)

@@ -64,7 +64,7 @@ namespace Algorithm
         public override void calculation()
         {
             parameterCalculate();//参数统一化
-            //求解近侧钢筋(靠近受拉力侧的钢筋面积)
+            //求解远侧钢筋(远离轴力一侧的钢筋面积)
             x0 = ex_b * h01;
             // Starting with x at ζb·h0 makes the most use of the concrete, which keeps As' as
             // small as possible.
@@ -74,7 +74,8 @@ namespace Algorithm
             {
                 As2 = p2_min * A / 100;
                 // This solves α1·fc·b·x²/2 − α1·fc·b·h0·x + (N·e − fy'·As'·(h0−a')) = 0 for x with
-                // As' fixed at its minimum; only a root in (0, h0] is accepted.
+                // As' fixed at its minimum; a root at or below h0 is accepted, and one at or below
+                // zero goes to the x < 2a' branch.
                 double a = alpha1 * fc * b / 2;
                 double b_ = -alpha1 * fc * b * h01;
                 double c = Ntu * e1 - fy2 * As2 * (h01 - a2);
@@ -89,7 +90,7 @@ namespace Algorithm
                 bool isX0_Solved = false;
                 for (int i = 0; i < results.Length; i++)
                 {
-                    if (results[i] > 0 && results[i] <= h01)
+                    if (results[i] <= h01)
                     {
                         x0 = results[i];
                         isX0_Solved = true;
@@ -125,8 +126,8 @@ namespace Algorithm
                 lst.Add("无法求解该截面\n请检查数据后重新输入");
                 return lst;
             }
-            lst.Add("远离轴力一侧钢筋面积As=" + MathTools.RoundStr(As1) + "mm²");
-            lst.Add("靠近轴力一侧钢筋面积As'=" + MathTools.RoundStr(As2) + "mm²");
+            lst.Add("靠近轴力一侧钢筋面积As=" + MathTools.RoundStr(As1) + "mm²");
+            lst.Add("远离轴力一侧钢筋面积As'=" + MathTools.RoundStr(As2) + "mm²");
             return lst;
         }
         public override List<string> resultOutput()

@@ -49,8 +49,8 @@ namespace Algorithm
             h02 = h - a2;
             e1 = h / 2 - e0 - a1;
             e2 = h / 2 + e0 - a2;
-            // The far face uses the tension minimum ratio and the near face uses the compression
-            // minimum ratio.
+            // The near face (As) uses the tension minimum ratio and the far face (As') uses the
+            // compression minimum ratio.
             p1_min = MaterialTable.getMinimumReinforcementRatio(ForceType.EccentricTension, fy1, ft);//获取计算钢筋的最小配筋率
             p2_min = MaterialTable.getMinimumReinforcementRatio(ForceType.HalfCompression, fy2, ft);//获取计算钢筋的最小配筋率
         }
@@ -69,8 +69,8 @@ namespace Algorithm
         public override List<string> simpleResultOutput()
         {
             List<string> lst = new List<string>();
-            lst.Add("远离轴力一侧钢筋面积As=" + MathTools.RoundStr(As1) + "mm²");
-            lst.Add("靠近轴力一侧钢筋面积As'=" + MathTools.RoundStr(As2) + "mm²");
+            lst.Add("靠近轴力一侧钢筋面积As=" + MathTools.RoundStr(As1) + "mm²");
+            lst.Add("远离轴力一侧钢筋面积As'=" + MathTools.RoundStr(As2) + "mm²");
             return lst;
         }
         public override List<string> resultOutput()

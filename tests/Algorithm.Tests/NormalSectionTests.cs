@@ -224,5 +224,52 @@ namespace Algorithm.Tests
             Assert.Equal(300, light.As1, 2);
             Assert.Equal(300, light.As2, 2);
         }
+
+        [Fact]
+        public void EccentricCapacity_Mode2SmallXDependsOnN()
+        {
+            var light = new NormalSectionCapacityOfEccentricLoadedRectangularSection
+            {
+                mode = NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationMode.Mode2, Ncu = 100,
+            };
+            light.calculation();
+            // x0 = 23.31 < 2a': Mu = (N + fy·As)·(h0 − a')
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity2, light.calculationType);
+            Assert.Equal(231.91, light.Mu, 2);
+            Assert.Contains("=231.91kN·m", light.resultOutput());
+
+            var bare = new NormalSectionCapacityOfEccentricLoadedRectangularSection
+            {
+                mode = NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationMode.Mode2, Ncu = 0.001,
+            };
+            bare.calculation();
+            // the pure-bending capacity fy·As·(h0 − a')
+            Assert.Equal(189.91, bare.Mu, 2);
+        }
+
+        [Fact]
+        public void LargeEccentricTensionDesign_LightLoadGoesToSmallX()
+        {
+            var d = new NormalSectionDesignOfLargeEccentricTensionedRectangularSection { Ntu = 100 };
+            d.calculation();
+            // x ≤ 0: As = N·e'/(fy·(h0' − a)) = 100e3·960/(360·320); As' = 0.2 %·b·h
+            Assert.Equal(NormalSectionDesignOfLargeEccentricTensionedRectangularSection.CalculationType.Solved, d.calculationType);
+            Assert.Equal(833.33, d.As1, 2);
+            Assert.Equal(800, d.As2, 2);
+        }
+
+        [Fact]
+        public void TensionDesigns_NameTheNearAndFarSteel()
+        {
+            var small = new NormalSectionDesignOfSmallEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 35, a2 = 35, e0 = 60, Ntu = 800 };
+            small.calculation();
+            Assert.Contains("靠近轴力一侧钢筋面积As=1421.19mm²", small.simpleResultOutput());
+            Assert.Contains("远离轴力一侧钢筋面积As'=801.03mm²", small.simpleResultOutput());
+
+            var large = new NormalSectionDesignOfLargeEccentricTensionedRectangularSection { b = 300, h = 500, a1 = 40, a2 = 40, e0 = 600, Ntu = 800 };
+            large.calculation();
+            Assert.Contains("靠近轴力一侧钢筋面积As=4483.08mm²", large.simpleResultOutput());
+            Assert.Contains("远离轴力一侧钢筋面积As'=300.00mm²", large.simpleResultOutput());
+        }
     }
 }
