@@ -351,10 +351,11 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
                 bool isSolve = false;
                 for (int i = 0; i < solutions.Length; i++)
                 {
-                    // Only a root in (0, ζb·h0] is accepted, and the first such root wins. Roots
+                    // Only a root at or below ζb·h0 is accepted, and the first such root wins; a
+                    // root at or below zero is a light load and goes to x = 2·a2 below. Roots
                     // beyond ζb·h0 lead to NoSolution here rather than to the small-eccentricity
                     // branch.
-                    if (solutions[i] > 0 && solutions[i] <= ex_b * h0)
+                    if (solutions[i] <= ex_b * h0)
                     {
                         x0 = solutions[i];
                         isSolve = true;
@@ -548,7 +549,8 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
     private void largeEccentricityCalculate()
     {
         // This mirrors the large-eccentricity part of calculation(), but keeps calculationType as
-        // SmallToLargeEccentricity. In Mode1 it does not switch to mode 2.
+        // SmallToLargeEccentricity. In Mode1 an As' below its minimum is raised to it and solved
+        // as known in mode2Calculate, as calculation() does.
         if (mode == CalculationMode.Mode1)
         {
             /*为了充分利用混凝土受压的性能，取x=ζbh0*/
@@ -572,7 +574,11 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
                 }
                 x = x0;/*已知As'求As时用此x计算的As*/
             }
-            else As2 = p2_min * A / 100;
+            else
+            {
+                As2 = p2_min * A / 100;
+                mode2Calculate();
+            }
         }
         else
         {
@@ -595,7 +601,7 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
             bool isSolve = false;//默认为无正解
             for (int i = 0; i < solutions.Length; i++)
             {
-                if (solutions[i] > 0 && solutions[i] <= ex_b * h0)
+                if (solutions[i] <= ex_b * h0)
                 {
                     x0 = solutions[i];
                     isSolve = true;
@@ -656,7 +662,7 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
         bool isSolve = false;
         for (int i = 0; i < solutions.Length; i++)
         {
-            if (solutions[i] > 0 && solutions[i] <= ex_b * h0)
+            if (solutions[i] <= ex_b * h0)
             {
                 x0 = solutions[i];
                 isSolve = true;
@@ -916,10 +922,11 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
     /// </summary>
     private void largeEccentricityOutput(ref List<string> results)
     {
-        // Mode1 may reach here with As2_0 below the minimum, so both outcomes for As' are printed.
+        // Mode1 may reach here with As2_0 below the minimum; As' is then raised to it and the
+        // known-As' solution of mode2Calculate is printed.
         if (mode == CalculationMode.Mode1)
         {
-            results.Add("为保证材料充分发挥，取x=ζb × ho=" + MathTools.RoundStr(x0) + "mm");
+            results.Add("为保证材料充分发挥，取x=ζb × ho=" + MathTools.RoundStr(ex_b * h0) + "mm");
             results.Add("由Ncu=α1×fc×b×x+fy'×As'-fy×As");
             results.Add("和Ncu×e=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
             double tempp1 = As1_0 / A * 100;
@@ -931,7 +938,9 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
             else
             {
                 results.Add("解得As'=" + MathTools.RoundStr(As2_0) + "mm²＜p'min×A");
-                results.Add("∴As'=p'min×A=" + MathTools.RoundStr(As2) + "mm²");
+                results.Add("∴As'=p'min×A=" + MathTools.RoundStr(As2) + "mm²后，转为已知As'求As进行计算");
+                mode2Output(ref results);
+                return;
             }
 
             if (tempp1 >= p1_min)

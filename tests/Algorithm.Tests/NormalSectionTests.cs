@@ -271,5 +271,32 @@ namespace Algorithm.Tests
             Assert.Contains("靠近轴力一侧钢筋面积As=4483.08mm²", large.simpleResultOutput());
             Assert.Contains("远离轴力一侧钢筋面积As'=300.00mm²", large.simpleResultOutput());
         }
+
+        [Fact]
+        public void AsymmetricDesign_LightLoadTakesXAt2a()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection { Ncu = 100, M1 = 20, M2 = 20 };
+            d.calculation();
+            // As' = 0.2 %·A; the root x ≤ 0 gives x = 2a'; As = (α1·fc·b·x + fy'·As' − N)/fy
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection.CalculationType.LargeEccentricityToMode2, d.calculationType);
+            Assert.Equal(80, d.x, 2);
+            Assert.Equal(300, d.As2, 2);
+            Assert.Equal(975.56, d.As1, 2);
+        }
+
+        [Fact]
+        public void AsymmetricDesign_SmallToLargeRaisesAsToItsMinimum()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection { b = 400, h = 600, L0 = 4, Ncu = 400, M1 = 30, M2 = 40 };
+            d.calculation();
+            // As' = 0.2 %·400·600; x = 2a' = 80; As = (14.3·400·80 + 360·480 − 400000)/360
+            Assert.Equal(NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection.CalculationType.SmallToLargeEccentricity, d.calculationType);
+            Assert.Equal(480, d.As2, 2);
+            Assert.Equal(80, d.x, 2);
+            Assert.Equal(640.00, d.As1, 2);
+            var report = d.resultOutput();
+            Assert.Contains("∴取x=2as'=80.00mm", report);
+            Assert.Contains("∴As=(α1×fc×b×x+fy'×As'-Ncu)/fy=640mm²≥pmin×A", report);
+        }
     }
 }
