@@ -126,9 +126,8 @@ namespace Algorithm
             tools.setValues(1.0, 0.9);
             betah = tools.getValue(h);
 
-            // βs is taken as hs/bs, not as the longer side over the shorter. With hs < bs it falls
-            // below 2 and is then clamped up to 2.
-            betas = hs / bs;
+            // βs is the longer side over the shorter, whichever way round they are entered.
+            betas = MathTools.max(hs, bs) / MathTools.min(hs, bs);
             // Clamped to the range [2, 4], so η1 always stays between 0.7 and 1.0.
             betas = MathTools.limitNum(betas, 2, 4);
 

@@ -174,7 +174,7 @@ namespace Algorithm
         {
             parameterCalculate();
 
-            betas = hs / bs;  //冲切临界截面长边长度与短边长度之比,为较长边与较短边的比值,当βs<2时,取βs=2 ; 当βs>4时,取βs=4
+            betas = MathTools.max(hs, bs) / MathTools.min(hs, bs);  //冲切临界截面长边长度与短边长度之比,为较长边与较短边的比值,当βs<2时,取βs=2 ; 当βs>4时,取βs=4
             betas = MathTools.limitNum(betas, 2, 4);
 
             switch (columnType)

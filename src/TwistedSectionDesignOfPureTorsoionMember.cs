@@ -182,6 +182,7 @@ namespace Algorithm
                     Astl = pmin_stl / 100 * b * h;
                     Tu /= 1e6;
                     Tmin /= 1e6;
+                    Tmax /= 1e6;
                 }
                 else
                 {
@@ -190,7 +191,7 @@ namespace Algorithm
                     // Stirrup ratio in percent from two legs over width b: 2·(Ast1/s)/b×100.
                     pst = 2 * ratio0 / b * 100;
                     if (pst < pmin_st)
-                        ratio = pmin_st * b / 100;
+                        ratio = pmin_st * b / 200;
                     else ratio = ratio0;
                     //因为ζ=1.0
                     Astl0 = fyv * ratio * ucor / fy;

@@ -151,5 +151,42 @@ namespace Algorithm.Tests
             // T0 = 132.54 > 0.2·βc·fc·Wt
             Assert.Equal(51.48, heavy.T, 2);
         }
+
+        [Fact]
+        public void Punching_BetaSIsTheLongerSideOverTheShorter()
+        {
+            foreach (var (bs, hs) in new[] { (1200.0, 300.0), (300.0, 1200.0) })
+            {
+                var c = new PunchingShearCapacityOfConcrete { bs = bs, hs = hs, h = 250, um = 3900 };
+                c.calculation();
+                // βs = 4, η1 = 0.4 + 1.2/4 = 0.7; Fl = 0.7·βh·ft·η·um·h0
+                Assert.Equal(4, c.betas, 9);
+                Assert.Equal(614.86, c.Fl, 2);
+
+                var r = new PunchingShearCapacityOfReinforcedConcrete { bs = bs, hs = hs, h = 250, um = 3900 };
+                r.calculation();
+                // 0.5·ft·η·um·h0 + 0.8·fyv·Asvu + 0.8·fy·Asbu·sin45°
+                Assert.Equal(574.65, r.Fl, 2);
+            }
+        }
+
+        [Fact]
+        public void TorsionDesign_LightTorqueReportsTmaxInKnM()
+        {
+            var d = new TwistedSectionDesignOfPureTorsoionMember { Tu = 12 };
+            d.calculation();
+            // Tu ≤ 0.7·ft·Wt = 18.02; Tmax = 0.2·βc·fc·Wt
+            Assert.Equal(51.48, d.Tmax, 2);
+            Assert.Contains("∴Tu,max=(0.16~0.2)βc×fc×Wt\n=51.48kN·m", d.resultOutput());
+        }
+
+        [Fact]
+        public void TorsionDesign_MinimumStirrupIsHalfTheRatioTimesB()
+        {
+            var d = new TwistedSectionDesignOfPureTorsoionMember { bcor = 300, hcor = 500, Tu = 18.5 };
+            d.calculation();
+            // ρst = 0.130 % < ρst,min = 28·ft/fyv %: Ast1/s = ρst,min·b/2
+            Assert.Equal(0.22, d.ratio, 2);
+        }
     }
 }
