@@ -172,9 +172,9 @@ namespace Algorithm
             //简化计算条件
             T = T * 1e6 * SafetyFactor;
             // Tmin is the torsion threshold (0.175·ft − 0.1·N/A)·Wt, in N·mm, the same unit T has
-            // just been converted to. It can go negative when N/A exceeds 1.75·ft, and then any
-            // positive T takes the torsion branch.
-            Tmin = (0.175 * ft - 0.1 * N / A) * Wt;
+            // just been converted to, with N (kN) taken in N. It can go negative when N/A exceeds
+            // 1.75·ft, and then any positive T takes the torsion branch.
+            Tmin = (0.175 * ft - 0.1 * N * 1e3 / A) * Wt;
             //协调扭转
             isdbelm = new InclinedSectionDesignOfBiEccentricLoadedMember();
             isdbelm.N = N;
@@ -194,9 +194,19 @@ namespace Algorithm
             isdbelm.concrete = new Concrete(concrete);
             isdbelm.steelBar_v = new SteelBar(steelBar_v);
             isdbelm.calculation();
+            // isdbelm reports Vmax in kN. Multiplying by 1000 converts it to N, to match Vx and Vy
+            // after they are scaled below, on both branches.
+            Vxmax = isdbelm.Vmax_x * 1000;
+            Vymax = isdbelm.Vmax_y * 1000;
+            //转换单位
+            Vx = Vx * 1e3 * SafetyFactor;
+            Vy = Vy * 1e3 * SafetyFactor;
+            M1x = M1x * 1e6 * SafetyFactor;
+            M2x = M2x * 1e6 * SafetyFactor;
+            M1y = M1y * 1e6 * SafetyFactor;
+            M2y = M2y * 1e6 * SafetyFactor;
             // When T is at or below the threshold, torsion is not calculated. The shear stirrups
-            // come straight from isdbelm, and torsion steel takes only its minimum values. Vxmax
-            // and Vymax keep isdbelm's kN units here.
+            // come straight from isdbelm, and torsion steel takes only its minimum values.
             if (T <= Tmin)
             {
                 //可不计算抗扭剪扭配筋
@@ -205,26 +215,13 @@ namespace Algorithm
                 // Both minimum values divide by 100 because the ratios are stored as percentages.
                 ratio_t = pmin_st* b/100.0 ;
                 Astl = pmin_stl * b * h / 100.0;
-                Vxmax = isdbelm.Vmax_x;
-                Vymax = isdbelm.Vmax_y;
             }
             else
             {
                 //记录协调扭转的结果
                 shearSpanRatio_x = isdbelm.shearSpanRatio_x;
                 shearSpanRatio_y = isdbelm.shearSpanRatio_y;
-                // isdbelm reports Vmax in kN. Multiplying by 1000 converts it to N, to match Vx
-                // and Vy after they are scaled below.
-                Vxmax = isdbelm.Vmax_x * 1000;
-                Vymax = isdbelm.Vmax_y * 1000;
                 angle = isdbelm.angle;
-                //转换单位
-                Vx = Vx * 1e3 * SafetyFactor;
-                Vy = Vy * 1e3 * SafetyFactor;
-                M1x = M1x * 1e6 * SafetyFactor;
-                M2x = M2x * 1e6 * SafetyFactor;
-                M1y = M1y * 1e6 * SafetyFactor;
-                M2y = M2y * 1e6 * SafetyFactor;
                 //Vux
                 if (Vx > Vxmax || Vy > Vymax)
                 {
@@ -233,7 +230,7 @@ namespace Algorithm
                 //协调配筋
                 betat_x = 1.5 / (1 + 0.2 * (shearSpanRatio_x + 1) * Vx * Wt / (T * b * h0x));
                 betat_x = MathTools.limitNum(betat_x, 0.5, 1);
-                double temp = (1.5 - betat_x) * (1.75 / (shearSpanRatio_x + 1) * ft * b * h0x + 0.07 * N);
+                double temp = (1.5 - betat_x) * (1.75 / (shearSpanRatio_x + 1) * ft * b * h0x + 0.07 * N * 1e3);
                 // The concrete share is floored at 0 so that a large βt combined with tension
                 // cannot add capacity.
                 if (temp < 0) temp = 0;
@@ -252,7 +249,7 @@ namespace Algorithm
                 //Vuy
                 betat_y = 1.5 / (1 + 0.2 * (shearSpanRatio_y + 1) * Vy * Wt / (T * h * h0y));
                 betat_y = MathTools.limitNum(betat_y, 0.5, 1);
-                temp = (1.5 - betat_y) * (1.75 / (shearSpanRatio_y + 1) * ft * h * h0y + 0.07 * N);
+                temp = (1.5 - betat_y) * (1.75 / (shearSpanRatio_y + 1) * ft * h * h0y + 0.07 * N * 1e3);
                 if (temp < 0) temp = 0;
                 ratio_vy0 = (Vy - temp) / fyv / h0y;
                 if (ratio_vy0 / h < pmin_sv / 100)
@@ -271,19 +268,19 @@ namespace Algorithm
                     needShearSpanRatio = shearSpanRatio_y;
                 betat = 1.5 / (1 + 0.2 * (needShearSpanRatio + 1) * V * Wt / (T * b * h0x));
                 betat = MathTools.limitNum(betat, 0.5, 1);
-                temp = betat * (0.35 * ft + 0.07 * N / A) * Wt;
+                temp = betat * (0.35 * ft + 0.07 * N * 1e3 / A) * Wt;
                 if (temp < 0) temp = 0;
                 // Ast1/s is taken with ζ = 1, so 1.2·√ζ reduces to 1.2. Acor = bcor·hcor gives
                 // 157,500 mm² with the defaults.
                 ratio_t0 = (T - temp) / (1.2 * fyv * Acor);
-                // pst is a percentage, because of the ×100, yet it is compared against pmin_st/100
-                // below. ratio_t0 is doubled because a closed torsion stirrup has two legs across
-                // b.
+                // pst is a percentage, because of the ×100, and is compared against pmin_st, also a
+                // percentage. ratio_t0 is doubled because a closed torsion stirrup has two legs
+                // across b, so the minimum Ast1/s is ρst,min×b/2.
                 pst = 2 * ratio_t0 / b * 100;
                 //实配
-                if (pst < pmin_st / 100)
+                if (pst < pmin_st)
                 {
-                    ratio_t = pmin_st / 100 * b ;
+                    ratio_t = pmin_st / 200 * b ;
                 }
                 else
                 {
@@ -308,7 +305,7 @@ namespace Algorithm
         public override List<string> simpleResultOutput()
         {
             var strList = new List<string>();
-            strList.Add("单边配筋面积Asx=Asy=" + MathTools.RoundStr(Asx) + "mm²");
+            strList.Add("单边配筋面积Asx=" + MathTools.RoundStr(Asx) + "mm²；Asy=" + MathTools.RoundStr(Asy) + "mm²");
             //超出承载力
             if (Vx > Vxmax || Vy > Vymax)
             {
@@ -330,9 +327,7 @@ namespace Algorithm
             
             if (isSteelExceed)
                 strList.Add("取fyv=360Mpa");
-            // The γo lines print the fields already scaled in calculation(). When T ≤ Tmin, Vx, Vy
-            // and M2x, M2y were never scaled, so the printed values are 1e3 to 1e6 times too
-            // small.
+            // The γo lines print the fields already scaled in calculation(), on either branch.
             if(!isSafetyFactorEqual1)
             {
                 strList.Add("Mx=γo×Mx=" + MathTools.Round(M2x / 1e6, 1) + "kN·m");
@@ -422,12 +417,17 @@ namespace Algorithm
                 {
                     strList.Add("∴Vy≤Vy,max");
                 }
+                if (Vx > Vxmax || Vy > Vymax)
+                {
+                    strList.Add("∴剪力超出限制，请增大截面尺寸，重新计算");
+                    return strList;
+                }
                 strList.Add("计算X轴配筋：");
                 strList.Add("∵λx=" + MathTools.Round(isdbelm.shearSpanRatio_x, 3));
                 strList.Add("∴取αcvx=1.75/(λx+1)=" + MathTools.Round(isdbelm.acv_x, 3));
                 strList.Add("近似取Vux/Vuy≈1");
                 strList.Add("由Vx×√(1+tan²θ)=αcvx×ft×b×ho+fyv×Asvx/s×ho+0.07N");
-                if (isdbelm.ratio0_x < isdbelm.pmin)
+                if (isdbelm.ratio0_x < isdbelm.pmin / 100 * b)
                 {
                     strList.Add("解得Asvx/s=" + MathTools.RoundStr(isdbelm.ratio0_x) + "mm＜ρmin×b");
                     strList.Add("∴取Asvx/s=" + MathTools.RoundStr(isdbelm.ratio_x) + "mm");
@@ -440,7 +440,7 @@ namespace Algorithm
                 strList.Add("∴取αcvy=1.75/(λy+1)=" + MathTools.Round(isdbelm.acv_y, 3));
                 strList.Add("近似取Vuy/Vux≈1");
                 strList.Add("由Vy×√(1+1/tan²θ)=αcv×ft×h×bo+fyv×Asvy/s×bo+0.07N");
-                if (isdbelm.ratio0_y < isdbelm.pmin)
+                if (isdbelm.ratio0_y < isdbelm.pmin / 100 * h)
                 {
                     strList.Add("解得Asvy/s=" + MathTools.RoundStr(isdbelm.ratio0_y) + "mm＜ρmin×h");
                     strList.Add("∴取Asvy/s=" + MathTools.RoundStr(isdbelm.ratio_y) + "mm");
@@ -461,8 +461,8 @@ namespace Algorithm
                 strList.Add("取βc=" + MathTools.Round(isdbelm.betac, 3));
                 strList.Add("计算X轴最大剪力：");
                 strList.Add("Vx,max=0.25×βc×ft×b×ho×cosθ=" + MathTools.RoundStr(isdbelm.Vmax_x) + "kN");
-                // Both sides here are in N, since Vxmax was multiplied by 1000 in the torsion
-                // branch. The isdbelm.Vmax_x printed just above is in kN.
+                // Both sides here are in N, since Vxmax was multiplied by 1000 in calculation().
+                // The isdbelm.Vmax_x printed just above is in kN.
                 if(Vx>Vxmax)
                 {
                     strList.Add("∵Vx＞Vx,max");
@@ -510,7 +510,7 @@ namespace Algorithm
                         strList.Add("由T≤βt(0.35ft+0.07N/A)Wt+1.2√ζfyvAst1Acor/s (取ζ=1)");
                         // This repeats the same threshold test as calculation(), so the printed
                         // choice matches the stored ratio_t.
-                        if(pst<pmin_st/100)
+                        if(pst<pmin_st)
                         {
                             strList.Add("抗扭箍筋Ast1/s=" + MathTools.RoundStr(ratio_t0) + "mm＜ρst,min×b/2=" + MathTools.Round(pmin_st, 2) + "%×" + b + "/2");
                             strList.Add("∴取抗扭箍筋Ast1/s=ρst,min×b/2=" + MathTools.RoundStr(ratio_t) + "mm");

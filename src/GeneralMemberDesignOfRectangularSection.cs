@@ -268,7 +268,7 @@ namespace Algorithm
                         pst = 2 * ratio_t0 / b * 100;
                         if (pst < pmin_st)
                         {
-                            ratio_t = pmin_st / 100 * b;
+                            ratio_t = pmin_st / 200 * b;
                         }
                         else
                         {
@@ -411,7 +411,7 @@ namespace Algorithm
                         {
                             resultStr.Add(@"根据T=0.35×ft×Wt+1.2×√ζ×fyv×Ast1×Acor/s");
                             resultStr.Add(@"取ζ=1.0");
-                            if (pst < pmin_st)
+                            if (tsdptm.pst < tsdptm.pmin_st)
                             {
                                 resultStr.Add(@"解得Ast1/s=" + MathTools.RoundStr(tsdptm.ratio0, false) + "mm＜ρst,min×b/2");
                                 resultStr.Add("∴Ast1/s=ρst,min×b/2=" + MathTools.RoundStr(tsdptm.ratio, false) + "mm (ρst,min=" + MathTools.Round(pmin_st, 2) + "%)");
@@ -423,16 +423,16 @@ namespace Algorithm
 
                             resultStr.Add("由ζ=1.0，");
 
-                            if (pstl < pmin_stl)
+                            if (tsdptm.pstl < tsdptm.pmin_stl)
                             {
                                 resultStr.Add(@"Astl=ζ×fyv×Ast1×Ucor/(fy×s)" + "\n" +
-                                    "=" + MathTools.RoundStr(Astl0, false) + "mm²＜ρstl,min×b×h");
-                                resultStr.Add("∴取抗扭箍筋Astl=ρstl,min×b×h=" + MathTools.RoundStr(Astl, false) + "mm²(ρstl,min=" + MathTools.Round(pmin_stl, 2) + "%)");
+                                    "=" + MathTools.RoundStr(tsdptm.Astl0, false) + "mm²＜ρstl,min×b×h");
+                                resultStr.Add("∴取抗扭箍筋Astl=ρstl,min×b×h=" + MathTools.RoundStr(tsdptm.Astl, false) + "mm²(ρstl,min=" + MathTools.Round(pmin_stl, 2) + "%)");
                             }
                             else
                             {
                                 resultStr.Add(@"抗扭纵筋Astl=ζ×fyv×Ast1×Ucor/(fy×s)" + "\n" +
-                                    "=" + MathTools.RoundStr(Astl0, false) + "mm²≥ρstl,min×b×h");
+                                    "=" + MathTools.RoundStr(tsdptm.Astl0, false) + "mm²≥ρstl,min×b×h");
                             }
                             return resultStr;
                         }
