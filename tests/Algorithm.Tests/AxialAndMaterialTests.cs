@@ -106,6 +106,28 @@ namespace Algorithm.Tests
         }
 
         [Fact]
+        public void SpiralColumnCapacity_SlendernessThinSpiralAndCap()
+        {
+            var slender = new SpiralReinforcementColumnCapacity { d = 450, l0 = 6, As = 3217, dcor = 400, s = 50, Ass1 = 78.5 };
+            slender.calculation();
+            // l0/d = 13.3 > 12: the spiral is not counted, Ncu = 0.9ψ(fc·A + fy'·As') with ψ = 0.887
+            Assert.True(slender.isSlenderExceed);
+            Assert.Equal(2739.08, slender.Ncu, 2);
+
+            var thin = new SpiralReinforcementColumnCapacity { d = 450, l0 = 4.5, As = 3217, dcor = 400, s = 80, Ass1 = 20 };
+            thin.calculation();
+            // Ass0 = π·dcor·Ass1/s = 314 < 0.25·As
+            Assert.False(thin.isAss0Exceed);
+            Assert.Equal(2957.90, thin.Ncu, 2);
+
+            var heavy = new SpiralReinforcementColumnCapacity { d = 450, l0 = 4.5, As = 3217, dcor = 400, s = 40, Ass1 = 200 };
+            heavy.calculation();
+            // Ncu1 = 5713.23 > 1.5·Ncu0
+            Assert.True(heavy.isNcuExceed15);
+            Assert.Equal(4436.85, heavy.Ncu, 2);
+        }
+
+        [Fact]
         public void ConversionOfMaterialStrength_C30()
         {
             var c = new ConversionOfMaterialStrength { fcuk = 30 };

@@ -109,6 +109,12 @@ namespace Algorithm.Tests
             // Vmax = 0.25·βc·fc·b·h0 governs
             Assert.Equal(504.08, limited.Vu, 2);
 
+            var capped = new InclinedSectionCapacityOfFlexuralMember { steelBar_v = new SteelBar(SteelBarType.HRB500) };
+            capped.calculation();
+            // fyv = 435 is capped at 360
+            Assert.Equal(469.51, capped.Vu, 2);
+            Assert.Contains("取fyv=360Mpa", capped.resultOutput());
+
             var thin = new InclinedSectionCapacityOfFlexuralMember { Asv = 1000, s = 100, hw = 1500 };
             thin.calculation();
             // hw/b = 5: 0.225·βc·fc·b·h0

@@ -78,6 +78,7 @@ namespace Algorithm.Tests
                 b = 400, h = 600, e0x = 150, e0y = 60, As1x = 1140, As2x = 1140, As1y = 760, As2y = 760, As = 3040, L0 = 4,
             };
             c.calculation();
+            // 1/Nu = 1/Nux + 1/Nuy − 1/Nu0, each axis from the eccentric capacity equations
             Assert.Equal(1656.01, c.Nu, 2);
         }
 
@@ -145,8 +146,25 @@ namespace Algorithm.Tests
                 b = 400, h = 600, L0 = 4, Ncu = 3500, M1x = 60, M2x = 80, M1y = 20, M2y = 30,
             };
             d.calculation();
+            // ξ > ξb both ways: the small-eccentricity ξ formula per axis, As ×1.51
             Assert.Equal(1521.69, d.Asx, 2);
             Assert.Equal(1592.84, d.Asy, 2);
+        }
+
+        [Fact]
+        public void BiEccentricSymmetricDesign_LargeEccentricityAndMinimum()
+        {
+            var d = new NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection
+            {
+                b = 400, h = 600, L0 = 4, Ncu = 1000, M1x = 200, M2x = 300, M1y = 100, M2y = 150,
+            };
+            d.calculation();
+            // x: ξ = N/(α1·fc·b·h0x) < ξb, As = 1.51·(N·e − α1·fc·b·x·(h0 − x/2))/(fy'·(h0 − a'))
+            Assert.Equal(NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection.CalculationType.LargeEccentricity, d.calculationType_x);
+            Assert.Equal(866.42, d.Asx, 2);
+            // y: As = 306.13 < 0.2 %·A, so 1.51·0.2 %·A
+            Assert.Equal(NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection.CalculationType.MinmimunReinforcenmentRatio, d.calculationType_y);
+            Assert.Equal(724.80, d.Asy, 2);
         }
 
         [Fact]
@@ -182,6 +200,8 @@ namespace Algorithm.Tests
         {
             var d = new NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection { b = 300, h = 500, L0 = 4, Ncu = 600, M1 = 300, M2 = 350 };
             d.calculation();
+            // x = ξb·h0: As' = (N·e − α1·fc·b·x·(h0 − x/2))/(fy'·(h0 − a')),
+            // As = (α1·fc·b·x + fy'·As' − N)/fy
             Assert.Equal(924.08, d.As2, 2);
             Assert.Equal(2094.98, d.As1, 2);
 
@@ -190,6 +210,7 @@ namespace Algorithm.Tests
                 mode = NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection.CalculationMode.Mode2, As2_0 = 1000, b = 300, h = 500, L0 = 4, Ncu = 400, M1 = 200, M2 = 250,
             };
             m2.calculation();
+            // As' known: x from N·e = α1·fc·b·x·(h0 − x/2) + fy'·As'·(h0 − a')
             Assert.Equal(1197.19, m2.As1, 2);
         }
 
