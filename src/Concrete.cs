@@ -45,7 +45,7 @@ namespace Algorithm
 
         /// <summary>
         /// The grade is derived from the strength. The integer mapping is (fcuk/5 − 3), so 15→0,
-        /// 30→3 and 80→13. Results outside 0–13, and strengths that are not whole numbers, are
+        /// 30→3 and 80→13. Results outside 0–13, and strengths that are not multiples of 5, are
         /// marked UserDefine.
         /// </summary>
         public Concrete(double fcuk)
@@ -57,9 +57,9 @@ namespace Algorithm
             alpha1 = MaterialTable.getAlhpa1OfConcrete(fcuk);
             beta1 = MaterialTable.getBeta1OfConcrete(fcuk);
             e_cu = MaterialTable.getEcuOfConcrete(fcuk);
-            if (MathTools.isInt(fcuk))
+            if (MathTools.isInt(fcuk / 5))
             {
-                int temp = (int)(fcuk / 5 - 3);
+                int temp = (int)System.Math.Round(fcuk / 5 - 3);
                 if (temp<14&&temp>=0) type = (ConcreteType)temp;
                 else
                 type = ConcreteType.UserDefine;

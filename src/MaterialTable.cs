@@ -398,7 +398,8 @@ namespace Algorithm
                     // as the 500 MPa class, and an fy of 360 or more as the 400 MPa class.
                     if (fy >= 435) res = 0.5; else if (fy >= 360) res = 0.55; else res = 0.6;
                     //为了求得最终的允许配筋率，还可以考虑到以下情况：
-                    if (ft > 2.04)
+                    // C60 and above (ft ≥ 2.04, C60's table value stored as a float) add 0.1.
+                    if (ft >= 2.04 - MathTools.EPS)
                     {
                         res = res + 0.1;
                     }

@@ -279,9 +279,8 @@ namespace Algorithm
 
         public static bool isInt(double num)
         {
-            // The cast truncates, so values just below an integer, such as 2.999999, are not
-            // within EPS and return false.
-            return (Math.Abs(num - (int)num) < EPS);
+            // Compared with the nearest integer, so 2.9999999 counts as 3.
+            return (Math.Abs(num - Math.Round(num)) < EPS);
         }
 
         public static bool isZero(double num)
@@ -309,14 +308,15 @@ namespace Algorithm
         /// </summary>
         public static double[] solveOneVariableQuadraticEquation(double A, double B, double C)
         {
-            // A negative discriminant makes Math.Sqrt return NaN. NaN fails both tests, so the
-            // method returns null.
-            double tmp = Math.Sqrt(B * B - 4 * A * C);
+            // A discriminant within rounding of zero, of either sign, gives the double root; a
+            // clearly negative one gives null.
+            double disc = B * B - 4 * A * C;
+            double tmp = Math.Sqrt(Math.Abs(disc));
             if (isZero(tmp))
             {
                 return new double[] { -B / 2 / A };
             }
-            else if (tmp >= 0)
+            else if (disc >= 0)
             {
                 return new double[] { (-B + tmp) / 2 / A, (-B - tmp) / 2 / A };
             }
@@ -377,10 +377,10 @@ namespace Algorithm
                     }
                     else if (B > 0)
                     {
-                        var Y = (2 * B * b - 3 * a * C) / 2 / Math.Sqrt(B * B * B);
-                        // Returns null when Y falls outside (−1, 1), including at the boundary
-                        // values themselves, because Acos needs its argument in that range.
-                        if (Y < 1 && Y > -1)
+                        // With T < 0, Y lies in (−1, 1); rounding near a double root can push it
+                        // just past ±1, so it is clamped to the range Acos takes.
+                        var Y = limitNum((2 * B * b - 3 * a * C) / 2 / Math.Sqrt(B * B * B), -1, 1);
+                        if (Y <= 1 && Y >= -1)
                         {
                             var theta = Math.Acos(Y) / 3;
                             var x = new double[3];
@@ -396,8 +396,8 @@ namespace Algorithm
 
                     #endregion
                 }
-                // Reached when T is near zero with B near zero, when T < 0 with B ≤ 0, or when Y
-                // falls outside the range. Callers must handle null.
+                // Reached when T is near zero with B near zero, or when T < 0 with B ≤ 0. Callers
+                // must handle null.
                 return null;
             }
         }

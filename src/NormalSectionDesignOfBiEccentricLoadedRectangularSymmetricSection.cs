@@ -196,9 +196,11 @@ namespace Algorithm
             {
                 calculationType_x = CalculationType.LargeEccentricity;
                 h0_h1x = coef * h0x;
-                // Moment about the tension steel gives As = As'; a negative result falls below
+                // Moment about the tension steel gives As = As'; below 2a' moments are taken about
+                // the compression steel, N·e' = fy·As·(h0 − a'). A negative result falls below
                 // p_min and is replaced by the minimum.
-                As = (Ncu * e_x - alpha1 * fc * b * h0_h1x * (h0x - 0.5 * h0_h1x)) / fy / (h0x - ax);
+                As = h0_h1x < 2 * ax ? Ncu * (e_x - h0x + ax) / fy / (h0x - ax)
+                    : (Ncu * e_x - alpha1 * fc * b * h0_h1x * (h0x - 0.5 * h0_h1x)) / fy / (h0x - ax);
                 pi = As / A * 100;
                 if (pi >= p_min)
                 {
@@ -242,10 +244,13 @@ namespace Algorithm
             // The axial check uses both faces, 2·Asx.
             acmc_x.As = 2 * Asx;
             acmc_x.calculation();
-            // If the axial capacity is below the design load, only the reported type changes; Asx
-            // itself is not increased.
+            // If the axial capacity is below the design load, Asx is designed from the
+            // out-of-plane axial compression instead.
             if (acmc_x.Ncu < Ncu/1000)
+            {
                 calculationType_x = CalculationType.AxialCompression;
+                Asx = axialCompressionAs();
+            }
 
             // The Y direction uses width h and depth h0y taken from b, but the axial helper keeps
             // a = h and b = b.
@@ -254,7 +259,8 @@ namespace Algorithm
             {
                 calculationType_y = CalculationType.LargeEccentricity;
                 h0_h1x = coef * h0y;
-                As = (Ncu * e_y - alpha1 * fc * h * h0_h1x * (h0y - 0.5 * h0_h1x)) / fy / (h0y - ay);
+                As = h0_h1x < 2 * ay ? Ncu * (e_y - h0y + ay) / fy / (h0y - ay)
+                    : (Ncu * e_y - alpha1 * fc * h * h0_h1x * (h0y - 0.5 * h0_h1x)) / fy / (h0y - ay);
                 pi = As / A * 100;
                 if (pi >= p_min)
                 {
@@ -294,7 +300,20 @@ namespace Algorithm
             acmc_y.As = 2 * Asy;
             acmc_y.calculation();
             if (acmc_y.Ncu < Ncu/1000)
+            {
                 calculationType_y = CalculationType.AxialCompression;
+                Asy = axialCompressionAs();
+            }
+        }
+
+        /// <summary> 按平面外轴压设计的单边配筋面积：AxialCompressionMemberDesign所得As'的一半 </summary>
+        double axialCompressionAs()
+        {
+            var acmd = new AxialCompressionMemberDesign { a = h, b = b, l0 = L0 / 1000, Ncu = Ncu / 1000 };
+            acmd.concrete = new Concrete(concrete);
+            acmd.steelBar = new SteelBar(steelBar);
+            acmd.calculation();
+            return acmd.As / 2;
         }
 
         /// <summary> 简要结果输出 </summary>

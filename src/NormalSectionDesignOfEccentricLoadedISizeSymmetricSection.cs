@@ -270,11 +270,12 @@ namespace Algorithm
             if (ex <= ex_b)
             {
                 // If x is under 2as', the compression steel does not yield. x is taken as 2as',
-                // and the section is treated as a rectangle of width bf.
-                if (x0 < 2 * a)
+                // and moments are taken about the compression steel. Within the flange x is
+                // N/(α1·fc·bf), not the web-based ξh0.
+                if ((x0 <= hf ? Ncu / (alpha1 * fc * bf) : x0) < 2 * a)
                 {
                     x = 2 * a;
-                    As_0 = (Ncu * e - alpha1 * fc * bf * x * (h0 - 0.5 * x)) / fy / (h0 - a);
+                    As_0 = Ncu * (e - h0 + a) / fy / (h0 - a);
                     calculationType = CalculationType.LargeEccentricity1;
                 }
                 else if (x0 <= hf)
@@ -464,17 +465,16 @@ namespace Algorithm
                 l.Add("∴判定为大偏心受压");
                 // These tests repeat the branch conditions in calculation so the text follows the
                 // same case.
-                if (x0 < 2 * a)
+                if ((x0 <= hf ? Ncu / (alpha1 * fc * bf) : x0) < 2 * a)
                 {
-                    l.Add("∵ζh0＜2as'");
+                    l.Add("∵x＜2as'");
                     l.Add("∴取x=2as'=" + MathTools.RoundStr(x, false) + "mm");
-                    l.Add("当x≤hf'时，受压区在受压翼缘内，按宽度为bf的矩形截面进行计算");
-                    l.Add("由Ncu×e=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
+                    l.Add("由Ncu×(e-h0+as')=fy×As×(h0-as')");
                 }
                 else if (x0 <= hf)
                 {
-                    l.Add("∵2as'≤ζh0≤hf'");
-                    l.Add("∴取x=ζh0=" + MathTools.RoundStr(x, false) + "mm");
+                    l.Add("∵ζh0≤hf'，且Ncu/(α1×fc×bf')≥2as'");
+                    l.Add("∴取x=Ncu/(α1×fc×bf')=" + MathTools.RoundStr(x, false) + "mm");
                     l.Add("当x≤hf'时，受压区在受压翼缘内，按宽度为bf的矩形截面进行计算");
                     l.Add("由Ncu×e=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
                 }

@@ -155,12 +155,13 @@ namespace Algorithm
             {
                 calculationType = CalculationType.LargeEccentricity;
                 x0 = ex * h0;
-                // x is clamped up to 2a' for the report, but As_0 is still computed from x0.
                 if (x0 > 2 * a) x = x0; else x = 2 * a;
                 // Taking moments about the tension steel gives As = (N·e − α1·fc·b·x(h0−x/2)) /
-                // (fy·(h0−a)). A negative result falls below the minimum ratio and is replaced by
-                // it.
-                As_0 = (Ncu * e - alpha1 * fc * b * x0 * (h0 - x0 / 2)) / fy / (h0 - a);
+                // (fy·(h0−a)); with x = 2a' they are taken about the compression steel, As =
+                // N·(e − h0 + a')/(fy·(h0−a')). A negative result falls below the minimum ratio
+                // and is replaced by it.
+                As_0 = x0 > 2 * a ? (Ncu * e - alpha1 * fc * b * x0 * (h0 - x0 / 2)) / fy / (h0 - a)
+                    : Ncu * (e - h0 + a) / fy / (h0 - a);
                 p = As_0 / A * 100;
                 if (p >= p_min) As = As_0; else As = p_min / 100 * A;
             }
@@ -279,13 +280,14 @@ namespace Algorithm
                 {
                     lst.Add("∵ζh0≥2as'");
                     lst.Add("∴x=ζh0="+MathTools.RoundStr(x) + "mm");
+                    lst.Add("由Ncu×e=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
                 }
                 else
                 {
                     lst.Add("∵ζh0＜2as'");
                     lst.Add("∴取x=2as'="+MathTools.RoundStr(x)+"mm");
+                    lst.Add("由Ncu×(e-h0+as')=fy×As×(h0-as')");
                 }
-                lst.Add("由Ncu×e=α1×fc×b×x×(h0-x/2)+fy'×As'×(h0-as')");
                 double p = As_0 / A * 100;
                 if (p >= p_min)
                 { 

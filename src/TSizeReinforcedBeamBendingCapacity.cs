@@ -102,7 +102,9 @@ namespace Algorithm
                     // Tension steel stress taken as linear in x/h0 between 0.8 and ex_b. It stays
                     // below fy when x/h0 lies between ex_b and 0.8.
                     os1 = fy1 * (x / h0 - 0.8) / (ex_b - 0.8);
-                    M1 = os1 * As1_2 * (h0 - x / 2) / 1e6;
+                    // σs·As1_2 balances the web and the flange overhangs, each taken about its own
+                    // centroid.
+                    M1 = (alpha1 * fc * b * x * (h0 - x / 2) + alpha1 * fc * (bf - b) * hf * (h0 - hf / 2)) / 1e6;
                     Mu = (M1 + M2) / SafetyFactor;
                 }
                 else
@@ -164,7 +166,7 @@ namespace Algorithm
                     str.Add("根据σs=fy(ζ-0.8)/(ζb-0.8)及ζ=x/ho");
                     str.Add("代入α1×fc×(bf'-b)×hf'+α1×fc×b×x=σs×As");
                     str.Add("求得x=" + MathTools.Round(x, 1) + "mm");
-                    str.Add("As1和压区混凝土形成的截面抵抗弯矩Mu1=σs×As1×(ho-0.5x)=" + MathTools.RoundStr(M1) + "kN·m");
+                    str.Add("As1和压区混凝土形成的截面抵抗弯矩Mu1=α1×fc×b×x×(ho-0.5x)+α1×fc×(bf'-b)×hf'×(ho-0.5hf')=" + MathTools.RoundStr(M1) + "kN·m");
                     str.Add("As2和As'形成的截面抵抗弯矩Mu'\n=fy'×As'×(ho-as'))=" + MathTools.RoundStr(M2) + "kN·m");
                     if (isSafetyFactorEqual1)
                         str.Add("抗弯承载力Mu\n=Mu1+Mu'\n=" + MathTools.RoundStr(Mu) + "kN·m");

@@ -176,9 +176,9 @@ namespace Algorithm
                 Tmin = 0.7 * ft * Wt;
                 if (Tu <= Tmin)
                 {
-                    // Constructional stirrups use the longitudinal minimum ratio: Ast1/s = ρ·b/2
-                    // with ρ in percent, i.e. pmin_stl/100·b/2.
-                    ratio = pmin_stl / 200 * b;
+                    // Constructional stirrups use the stirrup minimum ratio: Ast1/s = ρst,min·b/2
+                    // with ρ in percent, i.e. pmin_st/100·b/2.
+                    ratio = pmin_st / 200 * b;
                     Astl = pmin_stl / 100 * b * h;
                     Tu /= 1e6;
                     Tmin /= 1e6;
@@ -276,8 +276,8 @@ namespace Algorithm
                 {
                     listExpression.Add("∵" + tu + "≤Tmin");
                     listExpression.Add("按构造配筋即可");
-                    listExpression.Add("∴取Ast1/s=ρstl,min×b/2="
-                        + MathTools.RoundStr(ratio, false) + "mm");
+                    listExpression.Add("∴取Ast1/s=ρst,min×b/2="
+                        + MathTools.RoundStr(ratio, false) + "mm (ρst,min=" + MathTools.Round(pmin_st, 3) + "%)");
                     listExpression.Add("取Astl=ρstl,min×b×h="
                         + MathTools.RoundStr(Astl, false) + "mm²");
                     listExpression.Add("其中，ρstl,min=" + MathTools.Round(pmin_stl, 3) + "%");

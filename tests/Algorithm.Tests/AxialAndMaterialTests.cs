@@ -64,6 +64,11 @@ namespace Algorithm.Tests
             // concrete alone carries the load: As = 0.55 % · 160000
             Assert.False(small.ispMeet);
             Assert.Equal(880, small.As, 2);
+
+            var c60 = new AxialCompressionMemberDesign { a = 400, b = 400, l0 = 2.4, Ncu = 1000, concrete = new Concrete(ConcreteType.C60) };
+            c60.calculation();
+            // C60 and above add 0.1 %: (0.55 + 0.1) % · 160000
+            Assert.Equal(1040, c60.As, 2);
         }
 
         [Fact]

@@ -144,11 +144,11 @@ namespace Algorithm.Tests
             var over = new TSizeReinforcedBeamBendingCapacity { b = 250, bf = 600, h = 800, hf = 120, As1 = 7000, As2 = 0 };
             over.calculation();
             // α1·fc·(bf − b)·hf + α1·fc·b·x = σs·As, σs = fy·(x/h0 − 0.8)/(ξb − 0.8);
-            // Mu = σs·As·(h0 − x/2)
+            // Mu = α1·fc·b·x·(h0 − x/2) + α1·fc·(bf − b)·hf·(h0 − hf/2)
             Assert.Equal(TSizeReinforcedBeamBendingCapacity.CalculationType.SecondSectionOverReinforcedBeam, over.caseJudge);
             Assert.Equal(429.05, over.x, 2);
             Assert.Equal(304.92, over.os1, 2);
-            Assert.Equal(1174.96, over.Mu, 2);
+            Assert.Equal(1267.77, over.Mu, 2);
         }
 
         [Fact]

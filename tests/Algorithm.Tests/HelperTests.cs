@@ -65,6 +65,8 @@ namespace Algorithm.Tests
             Assert.Equal(new double[] { 3, 2 }, MathTools.solveOneVariableQuadraticEquation(1, -5, 6));
             Assert.Equal(new double[] { 2 }, MathTools.solveOneVariableQuadraticEquation(1, -4, 4));
             Assert.Null(MathTools.solveOneVariableQuadraticEquation(1, 0, 1));
+            // 7(x − 1.3)²: B² − 4AC rounds to −5.7e−14
+            Assert.Equal(1.3, Assert.Single(MathTools.solveOneVariableQuadraticEquation(7, -18.2, 11.83)), 9);
 
             double[] three = MathTools.solveOneVariableCubicEquation(1, -6, 11, -6);
             System.Array.Sort(three);

@@ -171,13 +171,15 @@ namespace Algorithm.Tests
         }
 
         [Fact]
-        public void TorsionDesign_LightTorqueReportsTmaxInKnM()
+        public void TorsionDesign_LightTorqueReportsTmaxInKnMAndMinimumStirrup()
         {
             var d = new TwistedSectionDesignOfPureTorsoionMember { Tu = 12 };
             d.calculation();
             // Tu ≤ 0.7·ft·Wt = 18.02; Tmax = 0.2·βc·fc·Wt
             Assert.Equal(51.48, d.Tmax, 2);
             Assert.Contains("∴Tu,max=(0.16~0.2)βc×fc×Wt\n=51.48kN·m", d.resultOutput());
+            // Ast1/s = ρst,min·b/2 = (28·1.43/270) %·300/2
+            Assert.Equal(0.2224, d.ratio, 4);
         }
 
         [Fact]

@@ -117,6 +117,20 @@ namespace Algorithm.Tests
         }
 
         [Fact]
+        public void SymmetricDesign_XBelow2aTakesMomentsAboutTheCompressionSteel()
+        {
+            var d = new NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection
+            {
+                b = 300, h = 500, a = 40, L0 = 3, Ncu = 100, M1 = 100, M2 = 100,
+            };
+            d.calculation();
+            // ξh0 = 23.31 < 2a'; ηs = 1 + (3000/500)²/(1300·(1000 + 20)/460) = 1.0125,
+            // e = 1012.49 + 20 + 250 − 40 = 1242.49; As = N·(e − h0 + a')/(fy·(h0 − a'))
+            Assert.Equal(80, d.x, 2);
+            Assert.Equal(543.97, d.As, 2);
+        }
+
+        [Fact]
         public void SymmetricDesign_SmallEccentricityAndMinimum()
         {
             var d = new NormalSectionDesignOfEccentricLoadedRectangularSymmetricSection
@@ -165,6 +179,45 @@ namespace Algorithm.Tests
             // y: As = 306.13 < 0.2 %·A, so 1.51·0.2 %·A
             Assert.Equal(NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection.CalculationType.MinmimunReinforcenmentRatio, d.calculationType_y);
             Assert.Equal(724.80, d.Asy, 2);
+        }
+
+        [Fact]
+        public void BiEccentricSymmetricDesign_SlenderAndLightLoads()
+        {
+            var slender = new NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection
+            {
+                b = 300, h = 500, L0 = 9, Ncu = 1500, M1x = 20, M2x = 30, M1y = 20, M2y = 30,
+            };
+            slender.calculation();
+            // 2·Asx falls short out of plane: l0/b = 30, ψ = 0.52, Asx = (N/(0.9ψ) − fc·A)/fy/2
+            Assert.Equal(NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection.CalculationType.AxialCompression, slender.calculationType_x);
+            Assert.Equal(1472.40, slender.Asx, 2);
+
+            var light = new NormalSectionDesignOfBiEccentricLoadedRectangularSymmetricSection
+            {
+                b = 300, h = 500, L0 = 3, Ncu = 100, M1x = 100, M2x = 100, M1y = 60, M2y = 60,
+            };
+            light.calculation();
+            // ξh0 < 2a' both ways: As = 1.51·N·(e − h0 + a')/(fy·(h0 − a')), e_x = 1242.49, e_y = 749.35
+            Assert.Equal(821.40, light.Asx, 2);
+            Assert.Equal(1009.25, light.Asy, 2);
+        }
+
+        [Fact]
+        public void ISizeSymmetricDesign_FlangeDepthDecidesAgainst2a()
+        {
+            var flange = new NormalSectionDesignOfEccentricLoadedISizeSymmetricSection { Ncu = 450, M1 = 300, M2 = 300, L0 = 6 };
+            flange.calculation();
+            // web-based ξh0 = 22.11, but x = N/(α1·fc·bf) = 89.91 ≥ 2a', e = 1036.04;
+            // As = (N·e − α1·fc·bf·x·(h0 − x/2))/(fy'·(h0 − a'))
+            Assert.Equal(89.91, flange.x, 2);
+            Assert.Equal(848.78, flange.As, 2);
+
+            var light = new NormalSectionDesignOfEccentricLoadedISizeSymmetricSection { Ncu = 300, M1 = 300, M2 = 300, L0 = 6 };
+            light.calculation();
+            // x = 59.94 < 2a', e = 1369.78: As = N·(e − h0 + a')/(fy·(h0 − a'))
+            Assert.Equal(80, light.x, 2);
+            Assert.Equal(1007.77, light.As, 2);
         }
 
         [Fact]
