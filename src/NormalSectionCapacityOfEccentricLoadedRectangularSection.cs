@@ -149,8 +149,8 @@ namespace Algorithm
             {//首先假定为大偏压
                 #region 解方程x0=((Ncu*e-fy2*As2*(h0-a2-e))/(alpha1*fc*b))^0.5+e-h0
                 // Quadratic in x from the two large-eccentricity equilibrium equations with Ncu
-                // eliminated; the first positive root is taken as x0, and no root or no positive
-                // root ends with NoSolution.
+                // eliminated; the first positive root is taken as x0, and no root ends with
+                // NoSolution. With no positive root x0 is the larger root, below 2a'.
                 double a = -0.5 * alpha1 * fc * b;
                 double d = alpha1 * fc * b * (h0 - e);
                 double c = fy2 * As2 * (h0 - a2 - e) + fy1 * As1 * e;
@@ -172,8 +172,7 @@ namespace Algorithm
                 }
                 if (isSolved == false)
                 {
-                    calculationType = CalculationType.NoSolution;
-                    return;
+                    x0 = MathTools.max(xs);
                 }
                 #endregion
                 ex = x0 / h0;

@@ -25,6 +25,12 @@ namespace Algorithm.Tests
             Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity2, far.calculationType);
             Assert.Equal(104.92, far.Ncu, 2);
 
+            var moreCompressionSteel = new NormalSectionCapacityOfEccentricLoadedRectangularSection { As1 = 628, As2 = 1256 };
+            moreCompressionSteel.calculation();
+            // both roots negative, so x < 2a': Ncu = 360·628·420/(930 − 420)
+            Assert.Equal(NormalSectionCapacityOfEccentricLoadedRectangularSection.CalculationType.LargeEccentricity2, moreCompressionSteel.calculationType);
+            Assert.Equal(186.18, moreCompressionSteel.Ncu, 2);
+
             var near = new NormalSectionCapacityOfEccentricLoadedRectangularSection { e0 = 120 };
             near.calculation();
             // cubic in x with σs = Es·εcu·(β1·h0/x − 1): x = 323.37, σs = 91.10
