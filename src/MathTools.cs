@@ -380,17 +380,14 @@ namespace Algorithm
                         // With T < 0, Y lies in (−1, 1); rounding near a double root can push it
                         // just past ±1, so it is clamped to the range Acos takes.
                         var Y = limitNum((2 * B * b - 3 * a * C) / 2 / Math.Sqrt(B * B * B), -1, 1);
-                        if (Y <= 1 && Y >= -1)
-                        {
-                            var theta = Math.Acos(Y) / 3;
-                            var x = new double[3];
-                            var tmp1 = Math.Cos(theta);
-                            var tmp2 = Math.Sin(theta);
-                            x[0] = (-b - 2 * Math.Sqrt(B) * tmp1) / 3 / a;
-                            x[1] = (-b + Math.Sqrt(B) * (tmp1 + 1.732050808 * tmp2)) / 3 / a;
-                            x[2] = (-b + Math.Sqrt(B) * (tmp1 - 1.732050808 * tmp2)) / 3 / a;
-                            return x;
-                        }
+                        var theta = Math.Acos(Y) / 3;
+                        var x = new double[3];
+                        var tmp1 = Math.Cos(theta);
+                        var tmp2 = Math.Sin(theta);
+                        x[0] = (-b - 2 * Math.Sqrt(B) * tmp1) / 3 / a;
+                        x[1] = (-b + Math.Sqrt(B) * (tmp1 + 1.732050808 * tmp2)) / 3 / a;
+                        x[2] = (-b + Math.Sqrt(B) * (tmp1 - 1.732050808 * tmp2)) / 3 / a;
+                        return x;
                     }
 
 

@@ -155,13 +155,20 @@ namespace Algorithm
             {
                 calculationType = CalculationType.LargeEccentricity;
                 x0 = ex * h0;
-                if (x0 > 2 * a) x = x0; else x = 2 * a;
                 // Taking moments about the tension steel gives As = (N·e − α1·fc·b·x(h0−x/2)) /
                 // (fy·(h0−a)); with x = 2a' they are taken about the compression steel, As =
                 // N·(e − h0 + a')/(fy·(h0−a')). A negative result falls below the minimum ratio
                 // and is replaced by it.
-                As_0 = x0 > 2 * a ? (Ncu * e - alpha1 * fc * b * x0 * (h0 - x0 / 2)) / fy / (h0 - a)
-                    : Ncu * (e - h0 + a) / fy / (h0 - a);
+                if (x0 > 2 * a)
+                {
+                    x = x0;
+                    As_0 = (Ncu * e - alpha1 * fc * b * x0 * (h0 - x0 / 2)) / fy / (h0 - a);
+                }
+                else
+                {
+                    x = 2 * a;
+                    As_0 = Ncu * (e - h0 + a) / fy / (h0 - a);
+                }
                 p = As_0 / A * 100;
                 if (p >= p_min) As = As_0; else As = p_min / 100 * A;
             }
