@@ -194,7 +194,7 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
     /// </summary>
     public override void parameterCalculate()
     {
-        // L0 is entered in metres. It is turned back into metres at line 414 for the axial check.
+        // L0 is entered in metres. It is turned back into metres for the axial check in calculation().
         L0 *= 1000;
         // h0 is measured from the compression edge to the far-side bars, so only a1 enters it.
         h0 = h - a1;
@@ -203,9 +203,9 @@ public class NormalSectionDesignOfEccentricLoadedRectangularAsymmetricSection : 
         // / 1.545 = 0.518.
         ex_b = beta1 / (1 + fy1 / (e_cu * Es1));/*配可以屈服的纵筋,对HRB400,fyk≤500MPa,故为0.518*/
         // ea = max(h/30, 20). For h = 500, h/30 = 16.7, so ea = 20. For h = 900, ea = 30.
-        if ((double)h / 30.0 >= 20)
+        if (h / 30.0 >= 20)
         {
-            ea = (double)h / 30.0;
+            ea = h / 30.0;
         }
         else
         {

@@ -91,18 +91,14 @@ namespace Algorithm
         {
             // Every conversion goes through millimetres first, then into the currently selected
             // unit.
-            double minValue = ConvertLengthIntomm(value, originalUnit);
-            double convertedValue = ConvertLengthmmIntoSizeUnit(minValue);
-            return convertedValue;
+            return ConvertLengthmmIntoSizeUnit(ConvertLengthIntomm(value, originalUnit));
         }
         /// <summary>
         /// Unlike ConvertLength, the target is SectionPropertyUnit rather than SectionSizeUnit.
         /// </summary>
         public static double ConvertLength_2(double value, LengthUnit originalUnit = LengthUnit.cm)
         {
-            double minValue = ConvertLengthIntomm(value, originalUnit);
-            double convertedValue = ConvertLengthmmIntoSizeUnit_2(minValue);
-            return convertedValue;
+            return ConvertLengthmmIntoSizeUnit_2(ConvertLengthIntomm(value, originalUnit));
         }
         /// <summary>
         /// Area conversion: the linear factor is applied twice. Example: 1 cm² to mm² gives
@@ -110,36 +106,28 @@ namespace Algorithm
         /// </summary>
         public static double ConvertLength2(double value, LengthUnit originalUnit = LengthUnit.cm)
         {
-            double minValue = ConvertLength2Intomm(value, originalUnit);
-            double convertedValue = ConvertLength2mmIntoAreaUnit(minValue);
-            return convertedValue;
+            return ConvertLength2mmIntoAreaUnit(ConvertLength2Intomm(value, originalUnit));
         }
         /// <summary>
         /// Volume-type section property such as a modulus: linear factor applied three times.
         /// </summary>
         public static double ConvertLength3(double value, LengthUnit originalUnit = LengthUnit.cm)
         {
-            double minValue = ConvertLength3Intomm(value, originalUnit);
-            double convertedValue = ConvertLength3mmIntoPropertyUnit(minValue);
-            return convertedValue;
+            return ConvertLength3mmIntoPropertyUnit(ConvertLength3Intomm(value, originalUnit));
         }
         /// <summary>
         /// Fourth-power property such as a second moment of area. Example: 1 cm⁴ gives 10⁴ mm⁴.
         /// </summary>
         public static double ConvertLength4(double value, LengthUnit originalUnit = LengthUnit.cm)
         {
-            double minValue = ConvertLength4Intomm(value, originalUnit);
-            double convertedValue = ConvertLength4mmIntoPropertyUnit(minValue);
-            return convertedValue;
+            return ConvertLength4mmIntoPropertyUnit(ConvertLength4Intomm(value, originalUnit));
         }
         /// <summary>
         /// Sixth-power property: linear factor applied six times.
         /// </summary>
         public static double ConvertLength6(double value, LengthUnit originalUnit = LengthUnit.cm)
         {
-            double minValue = ConvertLength6Intomm(value, originalUnit);
-            double convertedValue = ConvertLength6mmIntoPropertyUnit(minValue);
-            return convertedValue;
+            return ConvertLength6mmIntoPropertyUnit(ConvertLength6Intomm(value, originalUnit));
         }
         private static double ConvertLengthIntomm(double value, LengthUnit originalUnit)
         {
@@ -349,9 +337,7 @@ namespace Algorithm
         /// </summary>
         public static double ConvertMass(double value, MassUnit originalUnit = MassUnit.kg)
         {
-            double minValue = ConvertMassIntog(value, originalUnit);
-            double convertedValue = ConvertMassgIntoMassUnit(minValue);
-            return convertedValue;
+            return ConvertMassgIntoMassUnit(ConvertMassIntog(value, originalUnit));
         }
         private static double ConvertMassIntog(double value, MassUnit originalUnit)
         {
