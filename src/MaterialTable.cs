@@ -36,8 +36,8 @@ namespace Algorithm
         //αc2为高强度混凝土的抗压强度系数，对于C40及以下取1.0，对于C80取0.87，对中间强度等级按线性插值取用。
         public static double getFckOfConcrete(double fcuk)
         {
-            // αc1 is interpolated between 0.76 at fcuk 50 and 0.82 at fcuk 80; the clamping below
-            // 50 or above 80 depends on InterpolationTools.
+            // αc1 is interpolated between 0.76 at fcuk 50 and 0.82 at fcuk 80; InterpolationTools
+            // holds the end values below 50 and above 80.
             InterpolationTools cl1 = new InterpolationTools(2);
             cl1.setParas(new double[] { 50, 80 });
             cl1.setValues(new double[] { 0.76, 0.82 });
@@ -449,8 +449,8 @@ namespace Algorithm
         //轴心受压构件的稳定系数,GB50010-2010，P160,附表D.0.2
         public static double getStabilityCoefOfColumn(double slender, SectionSize sectionSize)
         {
-            // The size of 11 passed here differs from the 22 breakpoints supplied below; the
-            // result therefore depends on how InterpolationTools uses its size.
+            // setParas and setValues replace the arrays made for size 11, so all 22 breakpoints
+            // below are used.
             InterpolationTools interpolationTools = new InterpolationTools(11);
             switch (sectionSize)
             {

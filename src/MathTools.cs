@@ -357,8 +357,6 @@ namespace Algorithm
                 }
                 else
                 {
-                    #region 已修改
-
                     //根据根的判断公式来，注意a<0的情况
                     if (T > 0)
                     {
@@ -389,9 +387,6 @@ namespace Algorithm
                         x[2] = (-b + Math.Sqrt(B) * (tmp1 - 1.732050808 * tmp2)) / 3 / a;
                         return x;
                     }
-
-
-                    #endregion
                 }
                 // Reached when T is near zero with B near zero, or when T < 0 with B ≤ 0. Callers
                 // must handle null.

@@ -303,7 +303,7 @@ namespace Algorithm
                     x0 = ex_approximate * h0;
                     // os follows the linear strain relation σs = Es·εcu(β1·h0/x − 1).
                     os = Es * e_cu * (beta1 * h0 / x0 - 1);
-                    // x0 here is the approximate value, not the one from line 249.
+                    // x0 here is the approximate value, not the web-based ξh0 above.
                     if (x0 <= h - hf)
                     {
                         x = x0;
@@ -492,7 +492,7 @@ namespace Algorithm
                 l.Add("∴判定为小偏心受压");
                 l.Add("可根据相对受压区高度ζ的近似公式，解得：ζ=" + MathTools.Round(ex_approximate, 3));
                 l.Add("∴x=ζho=" + MathTools.RoundStr(x0, false) + "mm");
-                // x0 is the approximate-solution depth, so the test matches line 278.
+                // x0 is the approximate-solution depth, so the test matches the one in calculation().
                 if (x0 > h - hf)
                 {
                     l.Add("当x＞h-hf时，受压区在远离轴向力一侧的翼缘内\n由于砼应力较小，不计远离轴向力一侧翼缘的作用\n取x=h-hf=" + MathTools.RoundStr(x, false) + "mm");
@@ -510,7 +510,7 @@ namespace Algorithm
                 l.Add("由Ncu×e=α1×fc×b×h×(h0-h/2)+α1×fc×(bf'-b)×hf'×(h0-hf'/2)+α1×fc×(bf-b)×hf×(hf/2-as)+fy'×As'×(h0-as')");
             }
             // The ratio is recomputed from As_0 so the text branch agrees with the minimum-steel
-            // decision at line 298.
+            // decision in calculation().
             double ratio = As_0 / A * 100;
             if (ratio >= p_min)
             {
